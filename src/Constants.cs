@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Constants
+{
+	public const float CellsOffset = 2f;
+}

@@ -1,0 +1,9 @@
+/*
+ * A component with no fields or behaviour of its own.
+ */
+using UnityEngine;
+
+public class FullScreenner : MonoBehaviour
+{
+    
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Pagin : MonoBehaviour
+{
+    public GameObject obj;
+    public RectTransform rect;
+    public Image img;
+}
