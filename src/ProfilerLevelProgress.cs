@@ -22,6 +22,21 @@ public class ProfilerLevelProgress : ProfilerData
 		XmlNode levelNode = (isExsist)?currentNode[progressNodeName]:currentNode.AppendChild(playerDoc.CreateElement(progressNodeName));
 		
 		XmlElement element = (XmlElement)levelNode;
+		if (GameplayController.Instance == null)
+		{
+			element.SetAttribute(ProfilerConstants.progress_Mistakes_AttributeName, Griddle.gate.errors + string.Empty);
+			element.SetAttribute(ProfilerConstants.progress_HimeUsed_AttributeName, Griddle.gate.usedHints + string.Empty);
+			element.SetAttribute(ProfilerConstants.progress_Time_AttributeName, Griddle.gate.playTime + string.Empty);
+			for (int i = 0; i < Griddle.gate.girdSize[0]; i++)
+			{
+				element = (isExsist)?(XmlElement)levelNode["x" + i]:(XmlElement)levelNode.AppendChild(playerDoc.CreateElement("x" + i));
+				for (int j = 0; j < Griddle.gate.girdSize[1]; j++)
+				{
+					element.SetAttribute("y" + j, Griddle.gate.paintedCells[i, j] + string.Empty);
+				}
+			}
+			return;
+		}
 		element.SetAttribute(ProfilerConstants.progress_HimeUsed_AttributeName, GameplayController.Instance.HintsUseCount + string.Empty);
 		element.SetAttribute(ProfilerConstants.progress_Time_AttributeName, (System.DateTime.Now - GameplayController.Instance.StartPlayTime).TotalSeconds + string.Empty);
 		
@@ -60,7 +75,21 @@ public class ProfilerLevelProgress : ProfilerData
 			currentNode = currentNode[progressNodeName];
 			XmlElement element = (XmlElement)currentNode;
 			
-			GameplayController.Instance.StartPlayTime.AddSeconds(-1.0 * System.Convert.ToDouble(element.GetAttribute(ProfilerConstants.progress_Time_AttributeName)));		
+			if (GameplayController.Instance == null)
+			{
+				Griddle.gate.errors = System.Convert.ToInt32(element.GetAttribute(ProfilerConstants.progress_Mistakes_AttributeName));
+				Griddle.gate.usedHints = System.Convert.ToInt32(element.GetAttribute(ProfilerConstants.progress_HimeUsed_AttributeName));
+				Griddle.gate.playTime = System.Convert.ToInt32(element.GetAttribute(ProfilerConstants.progress_Time_AttributeName));
+				for (int i = 0; i < Griddle.gate.girdSize[0]; i++)
+				{
+					for (int j = 0; j < Griddle.gate.girdSize[1]; j++)
+					{
+						Griddle.gate.paintedCells[i, j] = System.Convert.ToInt32(((XmlElement)currentNode["x" + i]).GetAttribute("y" + j));
+					}
+				}
+				return;
+			}
+			GameplayController.Instance.StartPlayTime = GameplayController.Instance.StartPlayTime.AddSeconds(-1.0 * System.Convert.ToDouble(element.GetAttribute(ProfilerConstants.progress_Time_AttributeName)));		
 			
 			for (int i = 0; i < GameplayController.Instance.RowsCount; i++)
 			{
