@@ -1,0 +1,100 @@
+// A stand-in for the Unity engine: Time, Application, Debug, Resources, TextAsset, Screen, Cursor and GUI.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime = 0.02f;
+        public static float fixedDeltaTime = 0.02f;
+        public static float unscaledDeltaTime = 0.02f;
+        public static float timeScale = 1f;
+        public static float time => (float)Engine.time;
+        public static float realtimeSinceStartup => (float)Engine.time;
+        public static int frameCount => (int)Engine.frame;
+    }
+
+    public enum SystemLanguage { English, French, German, Russian, Spanish, Italian, Unknown }
+    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
+
+    public static class Application
+    {
+        public static string dataPath = "";
+        public static string persistentDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), productName);
+        public static string productName = "Nonogram";
+        public static SystemLanguage systemLanguage = SystemLanguage.English;
+        public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
+        public static bool isFocused = true;
+        public static int targetFrameRate = -1;
+        /// <summary>Sends OnApplicationQuit to every live behaviour; unless one calls CancelQuit, the game has quit.</summary>
+        public static void Quit() => Engine.Quit();
+        public static void CancelQuit() { Engine.quitCancelled = true; }
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
+        public static void LogWarning(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
+        public static void LogError(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
+        public static void LogException(Exception e)
+        {
+            var st = e.StackTrace?.Split('\n')[0].Trim();
+            Console.Out.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + (string.IsNullOrEmpty(st) ? "" : " (" + st + ")"));
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; }
+        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
+        public TextAsset(string text) { this.text = text; }
+        public override string ToString() => text;
+    }
+
+    public static class Resources
+    {
+        /// <summary>A text asset from dataPath/Resources/path(.xml|.txt); anything else is missing (null).</summary>
+        public static Object Load(string path)
+        {
+            foreach (var ext in new[] { ".xml", ".txt" })
+            {
+                var f = Path.Combine(Application.dataPath, "Resources", path + ext);
+                if (File.Exists(f)) return new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
+            }
+            return null;
+        }
+        public static Object Load(string path, Type type) { var o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
+        public static T Load<T>(string path) where T : Object => Load(path) as T;
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { progress = 1, isDone = true };
+    }
+
+    public struct Resolution { public int width, height, refreshRate; }
+
+    public static class Screen
+    {
+        public static int width = 1366, height = 768;
+        public static bool fullScreen = true;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorLockMode { None, Locked, Confined }
+
+    public static class Cursor
+    {
+        public static bool visible = true;
+        public static CursorLockMode lockState;
+        public static Texture2D texture;
+        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { texture = tex; }
+    }
+
+    public static class GUI
+    {
+        /// <summary>The text of the last Label drawn.</summary>
+        public static string lastLabel;
+        public static void Label(Rect position, string text) { lastLabel = text; }
+        public static bool Button(Rect position, string text) => false;
+    }
+}

@@ -1,2 +1,0 @@
-// Stand-in for the Unity engine (placeholder).
-namespace UnityEngine { }
