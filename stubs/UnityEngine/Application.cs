@@ -8,35 +8,25 @@ namespace UnityEngine
     {
         public static float deltaTime = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static float unscaledDeltaTime = 0.02f;
-        public static float timeScale = 1f;
         public static float time => (float)Engine.time;
-        public static float realtimeSinceStartup => (float)Engine.time;
-        public static int frameCount => (int)Engine.frame;
     }
 
     public enum SystemLanguage { English, French, German, Russian, Spanish, Italian, Unknown }
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
 
     public static class Application
     {
         public static string dataPath = "";
-        public static string persistentDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), productName);
         public static string productName = "Nonogram";
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
         public static bool isFocused = true;
-        public static int targetFrameRate = -1;
         /// <summary>Sends OnApplicationQuit to every live behaviour; unless one calls CancelQuit, the game has quit.</summary>
         public static void Quit() => Engine.Quit();
         public static void CancelQuit() { Engine.quitCancelled = true; }
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
         public static void LogError(object message) => Console.Out.WriteLine(message?.ToString() ?? "Null");
         public static void LogException(Exception e)
         {
@@ -70,8 +60,6 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { progress = 1, isDone = true };
     }
 
-    public struct Resolution { public int width, height, refreshRate; }
-
     public static class Screen
     {
         public static int width = 1366, height = 768;
@@ -80,12 +68,9 @@ namespace UnityEngine
     }
 
     public enum CursorMode { Auto, ForceSoftware }
-    public enum CursorLockMode { None, Locked, Confined }
 
     public static class Cursor
     {
-        public static bool visible = true;
-        public static CursorLockMode lockState;
         public static Texture2D texture;
         public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { texture = tex; }
     }

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
+#pragma warning disable SYSLIB0050 // Unity's serialization rules use the [Serializable] / [NonSerialized] markers
 
 namespace UnityEngine
 {
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -81,9 +81,11 @@ namespace UnityEngine
             loads.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); startQueue.Clear();
             time = 0; frame = 0; fixedAccumulator = 0; lastHover = pressed = null; Hover = null;
             HasQuit = false; quitCancelled = false;
-            Time.deltaTime = FrameTime; Time.timeScale = 1;
+            Time.deltaTime = FrameTime;
             Input.Reset(); Random.InitState(0);
             Application.isFocused = true;
+            Screen.width = 1366; Screen.height = 768; Screen.fullScreen = true;
+            Cursor.texture = null; GUI.lastLabel = null;
             SceneManager.Reset();
             LoadNow(firstScene, LoadSceneMode.Single, null);
         }
@@ -91,8 +93,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of the game loop.</summary>
         public static void Frame()
         {
-            Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = FrameTime;
+            Time.deltaTime = FrameTime;
             ProcessLoads();
             RunStarts();
             fixedAccumulator += Time.deltaTime;
@@ -104,11 +105,9 @@ namespace UnityEngine
             }
             MouseMessages();
             ForEachBehaviour("Update");
-            ResumeCoroutines(c => !(c.waitFor is WaitForFixedUpdate) && !(c.waitFor is WaitForEndOfFrame));
+            ResumeCoroutines(c => !(c.waitFor is WaitForFixedUpdate));
             RunInvokes();
-            ForEachBehaviour("LateUpdate");
             ForEachBehaviour("OnGUI");
-            ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame, true);
             RunDestroys();
             ProcessLoads();
             Input.EndFrame();
@@ -355,24 +354,19 @@ namespace UnityEngine
             if (srcRoot == null) { var copy = original.ShallowCopy(); copy.name = original.name + "(Clone)"; return copy; }
 
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            string prevBuilding = building; // copies are created in the builder's scene (if any) or the active one
+            var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var tree = new List<GameObject>(); ForTree(srcRoot, tree.Add);
             var created = new List<GameObject>();
             foreach (var src in tree)
             {
-                var g = new GameObject(src.name, true) { activeSelfField = src.activeSelfField, tag = src.tag, layer = src.layer };
+                var g = new GameObject(src.name, true) { activeSelfField = src.activeSelfField, tag = src.tag };
                 g.isTemplateRoot = false;
                 map[src] = g;
                 created.Add(g);
                 foreach (var c in src.components)
                 {
                     if (c is Transform t0) { map[t0] = g.tr; continue; }
-                    if (c.destroyed) continue;
-                    var cc = (Component)c.ShallowCopy();
-                    cc.go = g;
-                    if (cc is MonoBehaviour m) { m.awoken = m.started = m.onEnableCalled = false; }
-                    g.components.Add(cc);
-                    map[c] = cc;
+                    if (!c.destroyed) g.components.Add(CopyComponent(c, g, map, copies));
                 }
             }
             foreach (var src in tree)
@@ -382,10 +376,9 @@ namespace UnityEngine
                 g.tr.sizeDelta = src.tr.sizeDelta; g.tr.anchorMin = src.tr.anchorMin; g.tr.anchorMax = src.tr.anchorMax; g.tr.pivot = src.tr.pivot;
                 if (!ReferenceEquals(src, srcRoot)) { var p = (RectTransform)map[src.tr.parentField]; g.tr.parentField = p; p.children.Add(g.tr); }
             }
-            var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             foreach (var src in tree)
                 foreach (var c in src.components)
-                    if (!(c is Transform) && map.TryGetValue(c, out var cc)) RemapFields(cc, map, copies);
+                    if (!(c is Transform) && map.TryGetValue(c, out var cc)) CopyFields(c, cc, map, copies);
 
             var root = (GameObject)map[srcRoot];
             root.name = srcRoot.name + "(Clone)";
@@ -408,48 +401,79 @@ namespace UnityEngine
 
         static readonly BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        static void RemapFields(object obj, Dictionary<object, object> map, Dictionary<object, object> copies)
+        // Engine holders keep all their state; a game component is a fresh instance (its field initializers run)
+        // that receives the fields Unity serializes, deep-copied, with references into the copied tree remapped.
+        static Component CopyComponent(Component c, GameObject g, Dictionary<object, object> map, Dictionary<object, object> copies)
         {
-            for (var t = obj.GetType(); t != null && t != typeof(object); t = t.BaseType)
+            var t = c.GetType();
+            Component cc;
+            if (t.Assembly == typeof(Engine).Assembly) cc = (Component)c.ShallowCopy();
+            else { cc = (Component)Activator.CreateInstance(t, true); if (cc is Behaviour b) b.enabledField = ((Behaviour)c).enabledField; }
+            cc.go = g; cc.destroyed = false;
+            if (cc is MonoBehaviour m) { m.awoken = m.started = m.onEnableCalled = false; }
+            map[c] = cc;
+            return cc;
+        }
+
+        static void CopyFields(object src, object dst, Dictionary<object, object> map, Dictionary<object, object> copies)
+        {
+            bool engine = src.GetType().Assembly == typeof(Engine).Assembly;
+            for (var t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
             {
                 if (t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) continue;
                 foreach (var f in t.GetFields(AllInstance))
                 {
-                    if (f.IsInitOnly || f.FieldType.IsPrimitive || f.FieldType == typeof(string) || f.FieldType.IsEnum) continue;
-                    var v = f.GetValue(obj);
-                    var nv = RemapValue(v, map, copies);
-                    if (!ReferenceEquals(v, nv)) f.SetValue(obj, nv);
+                    if (f.IsInitOnly || f.IsLiteral) continue;
+                    if (!engine && !Serialized(f)) continue;
+                    f.SetValue(dst, CopyValue(f.GetValue(src), map, copies));
                 }
             }
         }
 
-        static object RemapValue(object v, Dictionary<object, object> map, Dictionary<object, object> copies)
+        static bool Serialized(FieldInfo f) =>
+            (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized && SerializableType(f.FieldType, true);
+
+        static bool SerializableType(Type t, bool allowCollection)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsValueType && t.Namespace == "UnityEngine") return true;
+            if (t.IsArray) return allowCollection && t.GetArrayRank() == 1 && SerializableType(t.GetElementType(), false);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return allowCollection && SerializableType(t.GetGenericArguments()[0], false);
+            return UserSerializable(t);
+        }
+
+        static bool UserSerializable(Type t) =>
+            (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t)
+            && (t.Namespace == null || !t.Namespace.StartsWith("System"));
+
+        static object CopyValue(object v, Dictionary<object, object> map, Dictionary<object, object> copies)
         {
             if (v == null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : v;
-            if (copies.TryGetValue(v, out var done)) return done;
             var t = v.GetType();
+            if (t.IsPrimitive || t.IsEnum || v is string || (t.IsValueType && t.Namespace == "UnityEngine")) return v;
+            if (!t.IsValueType && copies.TryGetValue(v, out var done)) return done;
             if (v is Array a)
             {
                 var na = (Array)a.Clone();
                 copies[v] = na;
                 if (!t.GetElementType().IsPrimitive)
-                    for (int i = 0; i < na.Length; i++) na.SetValue(RemapValue(na.GetValue(i), map, copies), i);
+                    for (int i = 0; i < na.Length; i++) na.SetValue(CopyValue(na.GetValue(i), map, copies), i);
                 return na;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var nl = (IList)Activator.CreateInstance(t, v);
                 copies[v] = nl;
-                for (int i = 0; i < nl.Count; i++) nl[i] = RemapValue(nl[i], map, copies);
+                for (int i = 0; i < nl.Count; i++) nl[i] = CopyValue(nl[i], map, copies);
                 return nl;
             }
-            if (t.IsSerializable && !t.IsPrimitive && !(v is Delegate) && (t.Namespace == null || !t.Namespace.StartsWith("System")))
+            if (UserSerializable(t) || (t.IsClass && t.Assembly == typeof(Engine).Assembly))
             {
-                if (t.IsValueType && t.Namespace == "UnityEngine") return v;
-                var copy = t.IsValueType ? v : typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+                var copy = t.IsValueType || t.GetConstructor(Type.EmptyTypes) == null
+                    ? System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t) : Activator.CreateInstance(t);
                 if (!t.IsValueType) copies[v] = copy;
-                RemapFields(copy, map, copies);
+                CopyFields(v, copy, map, copies);
                 return copy;
             }
             return v;
@@ -571,11 +595,7 @@ namespace UnityEngine
             if (Input.GetMouseButtonUp(0) && !(pressed is null))
             {
                 var p = pressed; pressed = null;
-                if (!p.destroyed)
-                {
-                    MouseMessage(p, "OnMouseUp");
-                    if (ReferenceEquals(p, h)) MouseMessage(p, "OnMouseUpAsButton");
-                }
+                if (!p.destroyed) MouseMessage(p, "OnMouseUp");
             }
         }
 
@@ -601,7 +621,6 @@ namespace UnityEngine
         }
 
         internal static void CancelInvokes(MonoBehaviour mb, string name) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
 
         static void RunInvokes()
         {
@@ -676,9 +695,8 @@ namespace UnityEngine
 
         static void Finish(Coroutine co) { co.done = true; coroutines.Remove(co); }
 
-        static bool Ready(Coroutine c, bool endOfFrame)
+        static bool Ready(Coroutine c)
         {
-            if (endOfFrame) return true;
             if (c.yieldFrame >= frame) return false;
             switch (c.waitFor)
             {
@@ -689,12 +707,12 @@ namespace UnityEngine
             }
         }
 
-        static void ResumeCoroutines(Func<Coroutine, bool> kind, bool endOfFrame = false)
+        static void ResumeCoroutines(Func<Coroutine, bool> kind)
         {
             foreach (var c in coroutines.ToList())
             {
                 if (c.done || !kind(c) || c.owner.destroyed || !c.owner.go.activeInHierarchy) continue;
-                if (!Ready(c, endOfFrame)) continue;
+                if (!Ready(c)) continue;
                 Step(c);
             }
         }

@@ -62,7 +62,6 @@ namespace UnityEngine
         internal bool keep;             // DontDestroyOnLoad
         internal long order;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) { this.name = name; Engine.CreateGameObject(this, false); }
@@ -116,8 +115,6 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go?.tr;
         public override string name { get => go?.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type t) => go.GetComponent(t);
         public T[] GetComponents<T>() => go.GetComponents<T>();
@@ -132,7 +129,6 @@ namespace UnityEngine
     {
         internal bool enabledField = true;
         public bool enabled { get => enabledField; set => Engine.SetEnabled(this, value); }
-        public bool isActiveAndEnabled => enabledField && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -143,8 +139,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvokes(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName, object value = null) => Engine.StartCoroutine(this, null, methodName, value);
@@ -167,24 +161,7 @@ namespace UnityEngine
         public Transform parent { get => parentField; set => SetParent(value, true); }
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
-        public Transform root { get { var t = this; while (!(t.parentField is null)) t = t.parentField; return t; } }
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
-        public int GetSiblingIndex() => parentField is null ? 0 : parentField.children.IndexOf(this);
-        public void SetAsLastSibling() { if (!(parentField is null)) { parentField.children.Remove(this); parentField.children.Add(this); } }
-        public void SetAsFirstSibling() { if (!(parentField is null)) { parentField.children.Remove(this); parentField.children.Insert(0, this); } }
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (var part in n.Split('/'))
-            {
-                Transform hit = null;
-                foreach (var c in t.children) if (c.go.name == part) { hit = c; break; }
-                if (hit is null) return null;
-                t = hit;
-            }
-            return t;
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             for (var t = this; !(t is null); t = t.parentField) p = t.localPosition + t.localRotation * Vector3.Scale(t.localScale, p);

@@ -58,7 +58,7 @@ namespace UnityEngine
                 {
                     var c = (Camera)o;
                     if (!c.enabled) continue;
-                    if (c.CompareTag("MainCamera")) return c;
+                    if (c.gameObject.CompareTag("MainCamera")) return c;
                     first ??= c;
                 }
                 return first;
