@@ -132,4 +132,10 @@ namespace Host
             return go.GetComponent(type) ?? go.AddComponent(type);
         }
     }
+
+    /// <summary>A point of the screen: `mouse` and `drag` over its object move the pointer (Input.mousePosition) there.</summary>
+    public class ScreenPoint : MonoBehaviour
+    {
+        public Vector2 at;
+    }
 }

@@ -68,6 +68,7 @@ namespace Host
                     case "pointer": Pointer(w[1], w[2]); break;
                     case "mouse": Mouse(int.Parse(w[2]), w[1] == "down", Obj(w[3])); break;
                     case "drag": Drag(int.Parse(w[1]), w.Skip(2).Select(Obj).ToArray()); break;
+                    case "wheel": Wheel(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                     case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
                     case "show": Console.Write(w.Length > 1 ? ShowOne(Obj(w[1].Split('/')[0])) : Show()); break;
@@ -132,7 +133,7 @@ namespace Host
         static void Pointer(string what, string target)
         {
             GameObject go = target.Contains('/') ? Find(target).gameObject : Obj(target);
-            var e = new PointerEventData(null) { position = Input.mousePosition };
+            var e = new PointerEventData { position = Input.mousePosition, pointerEnter = go, pointerPress = go };
             foreach (var c in go.GetComponents<Component>())
             {
                 try
@@ -150,9 +151,26 @@ namespace Host
             Engine.Frame();
         }
 
+        /// <summary>The pointer over an object; over a ScreenPoint it also moves to that point of the screen.</summary>
+        static void Over(GameObject go)
+        {
+            Engine.Hover = go;
+            var point = go.GetComponent<ScreenPoint>();
+            if (point != null) Input.mousePosition = new Vector3(point.at.x, point.at.y, 0);
+        }
+
+        /// <summary>The mouse wheel turned for one frame (Input.GetAxis("Mouse ScrollWheel")).</summary>
+        static void Wheel(float delta)
+        {
+            Input.SetAxis("Mouse ScrollWheel", delta);
+            Engine.Frame();
+            Input.SetAxis("Mouse ScrollWheel", 0);
+            Engine.Frame();
+        }
+
         static void Mouse(int button, bool down, GameObject over)
         {
-            Engine.Hover = over;
+            Over(over);
             Engine.Frame();
             Input.SetMouseButton(button, down);
             Engine.Frame();
@@ -163,7 +181,7 @@ namespace Host
             Mouse(button, true, path[0]);
             foreach (var go in path.Skip(1))
             {
-                Engine.Hover = go;
+                Over(go);
                 Engine.Frame();
             }
             Input.SetMouseButton(button, false);
@@ -221,9 +239,11 @@ namespace Host
                 if (c is Text t && t.enabled && !string.IsNullOrEmpty(t.text)) sb.Append(" \"" + t.text + "\"");
                 if (c is TMPro.TMP_Text tm && tm.enabled && !string.IsNullOrEmpty(tm.text)) sb.Append(" \"" + tm.text + "\"");
                 if (c is TextMesh m && !string.IsNullOrEmpty(m.text)) sb.Append(" \"" + m.text + "\"");
-                if (c is Image i && i.enabled && i.sprite != null) sb.Append(" [" + i.sprite.name + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + "]");
+                if (c is Image i && i.enabled && i.sprite != null && i.color.a > 0)
+                    sb.Append(" [" + i.sprite.name + (i.fillAmount < 1 ? " " + i.fillAmount.ToString("0.00") : "") + (i.color.a < 1 ? " alpha " + i.color.a.ToString("0.00") : "") + "]");
                 if (c is SpriteRenderer r && r.enabled && r.sprite != null) sb.Append(" [" + r.sprite.name + "]");
                 if (c is Toggle g) sb.Append(g.isOn ? " (on)" : " (off)");
+                if (c is InputField f) sb.Append(" [input \"" + f.text + "\"]");
                 if (c is Slider s) sb.Append(" = " + s.value.ToString("0.00"));
                 if (c is AudioSource a && a.isPlaying && a.clip != null) sb.Append(" playing " + a.clip.name + " at " + a.volume.ToString("0.00"));
             }

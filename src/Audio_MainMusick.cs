@@ -59,7 +59,9 @@ public class Audio_MainMusick : MonoBehaviour
 	public void OnLevelFinishedLoading(Scene scene, LoadSceneMode mode)
 	{
 		string level = LVL.gate.CurrentLevel;
-		if (level == Scenes.map || level == Scenes.mainMenu || level == Scenes.trophies)
+		// The Loader scene that holds the music counts too: its own load raises sceneLoaded after
+		// Awake and OnEnable, so without it the music would go before it ever played.
+		if (level == Scenes.loader || level == Scenes.map || level == Scenes.mainMenu || level == Scenes.trophies)
 		{
 			return;
 		}
