@@ -517,7 +517,7 @@ namespace UnityEngine
             var args = value == null ? new object[0] : new[] { value };
             void To(GameObject g)
             {
-                if (!g.activeInHierarchy && broadcast) return;
+                if (!g.activeInHierarchy) return;
                 foreach (var c in g.components.ToList())
                 {
                     if (!(c is MonoBehaviour mb) || c.destroyed) continue;
