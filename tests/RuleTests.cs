@@ -1,0 +1,87 @@
+using Xunit;
+
+/// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, trophy counts.</summary>
+public class RuleTests
+{
+    [Fact]
+    public void SaveTextRoundTripsThroughTheEncryption()
+    {
+        string text = "Anna 1200 Ёж";
+        string hidden = Encrypter.Encrypt(text);
+        Assert.Equal(text.Length * 2, hidden.Length);
+        Assert.DoesNotContain("Anna", hidden);
+        Assert.Equal(text, Decrypter.Decrypt(hidden));
+    }
+
+    [Fact]
+    public void LevelFilesAreNumberedWithinTheirWorld()
+    {
+        Game.Play("wait 10");
+        LVL.gate.PackSelect = 7;
+        LVL.gate.SetLevelWay(3);
+        Assert.Equal("Levels/Pack_0/Level_31", LVL.gate.LevelWay);
+        LVL.gate.PackSelect = 8;
+        LVL.gate.SetLevelWay(0);
+        Assert.Equal("Levels/Pack_1/Level_0", LVL.gate.LevelWay);
+    }
+
+    [Fact]
+    public void NextLevelOpensTheNextPackButNotTheNextWorld()
+    {
+        Game.Play("wait 10");
+        LVL.gate.NextLevel(0, 1);
+        Assert.True(LVL.gate.LevelOpen[0, 2]);
+        LVL.gate.NextLevel(0, 3);
+        Assert.True(LVL.gate.LevelOpen[1, 0]);
+        Assert.Equal(1, LVL.gate.PackSelect);
+        Assert.False(LVL.gate.NextPackOpen);
+        LVL.gate.NextLevel(7, 3);
+        Assert.True(LVL.gate.NextPackOpen);
+        Assert.False(LVL.gate.LevelOpen[8, 0]);
+    }
+
+    [Fact]
+    public void MiniGameAndDialogueComeOnceAndInOrder()
+    {
+        Game.Play("wait 10");
+        Assert.True(LVL.gate.MiniGameTime(32));
+        Assert.False(LVL.gate.MiniGameTime(33));
+        LVL.gate.MiniGame[0] = true;
+        Assert.False(LVL.gate.MiniGameTime(32));
+
+        DialogueTime second = LVL.gate.PacksOfDialogues[1];
+        LVL.gate.PackSelect = second.pack;
+        LVL.gate.LevelSelect = second.level;
+        Assert.False(LVL.gate.DialogueTime());
+        LVL.gate.Dialogues[0] = true;
+        Assert.True(LVL.gate.DialogueTime());
+        LVL.gate.Dialogues[1] = true;
+        Assert.False(LVL.gate.DialogueTime());
+    }
+
+    [Fact]
+    public void TrophiesCountStarsWorldsAndLevelsWithoutHints()
+    {
+        Game.Play("wait 10");
+        LVL.gate.LevelStars[0, 0] = 3;
+        LVL.gate.LevelStars[0, 1] = 2;
+        LVL.gate.LevelStars[3, 2] = 3;
+        TrophiesController.AddStars();
+        Assert.Equal(6, TrophiesController.trophies[5].amount);
+        Assert.Equal(6, TrophiesController.trophies[17].amount);
+
+        LVL.gate.PackSelect = 7;
+        LVL.gate.LevelSelect = 2;
+        TrophiesController.AddLevel();
+        Assert.Equal(0, TrophiesController.trophies[0].amount);
+        LVL.gate.LevelSelect = 3;
+        TrophiesController.AddLevel();
+        Assert.Equal(1, TrophiesController.trophies[0].amount);
+
+        TrophiesController.CheckUnHint(0);
+        TrophiesController.CheckUnHint(0);
+        Assert.Equal(2, TrophiesController.trophies[14].amount);
+        TrophiesController.CheckUnHint(1);
+        Assert.Equal(0, TrophiesController.trophies[14].amount);
+    }
+}
