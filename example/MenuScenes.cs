@@ -461,7 +461,7 @@ namespace Host
             Add<GUI_Map_Pointer>(down.gameObject, "speed", 300f, "MM", mapMove);
 
             var openWorldComp = Add<GUI_Map_OpenWorld>(lockWorld, "openText", openText, "buttonOk", buyWorld,
-                "pricesPremium", (int[])WorldPricesPremium.Clone(), "pricesFreemium", (int[])WorldPricesFreemium.Clone());
+                "prices", new int[0], "pricesPremium", (int[])WorldPricesPremium.Clone(), "pricesFreemium", (int[])WorldPricesFreemium.Clone());
             var freeWorld = Add<GUI_Map_FreeWorld>(Obj("GUI_Map_FreeWorld"), "shopWindow", shop, "noVideo", noVideo,
                 "purchaseId", "level_unlock");
             var loaderBar = Bar(canvas, "LoaderBar", new[] { bar }, false);

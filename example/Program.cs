@@ -215,6 +215,7 @@ namespace Host
                 string s = Describe(go);
                 if (s.Length > 0) sb.Append("  " + go.name + s + "\n");
             }
+            foreach (var label in GUI.labels) sb.Append("gui: " + label + "\n");
             return sb.ToString();
         }
 

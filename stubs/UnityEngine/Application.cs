@@ -79,7 +79,17 @@ namespace UnityEngine
     {
         /// <summary>The text of the last Label drawn.</summary>
         public static string lastLabel;
-        public static void Label(Rect position, string text) { lastLabel = text; }
+        static long labelFrame = -1;
+        static readonly System.Collections.Generic.List<string> frameLabels = new System.Collections.Generic.List<string>();
+        /// <summary>The labels drawn by the last frame's OnGUI (empty when it drew none).</summary>
+        public static System.Collections.Generic.IReadOnlyList<string> labels =>
+            labelFrame >= Engine.frame - 1 ? frameLabels : new System.Collections.Generic.List<string>();
+        public static void Label(Rect position, string text)
+        {
+            if (labelFrame != Engine.frame) { frameLabels.Clear(); labelFrame = Engine.frame; }
+            frameLabels.Add(text);
+            lastLabel = text;
+        }
         public static bool Button(Rect position, string text) => false;
     }
 }
