@@ -90,6 +90,7 @@ public class ProfilerLevelProgress : ProfilerData
 				return;
 			}
 			GameplayController.Instance.StartPlayTime = GameplayController.Instance.StartPlayTime.AddSeconds(-1.0 * System.Convert.ToDouble(element.GetAttribute(ProfilerConstants.progress_Time_AttributeName)));		
+			GameplayController.Instance.HintsUseCount = System.Convert.ToInt32(element.GetAttribute(ProfilerConstants.progress_HimeUsed_AttributeName));
 			
 			for (int i = 0; i < GameplayController.Instance.RowsCount; i++)
 			{
