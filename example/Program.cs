@@ -91,7 +91,12 @@ namespace Host
         /// <summary>A live GameObject by name, an active one first.</summary>
         public static GameObject Obj(string name)
         {
-            var all = Engine.Live.Where(g => g.name == name).ToList();
+            // A name with spaces is written without them (the Griddle cell "X=3; Y=4" is X=3;Y=4);
+            // NAME#N is the N-th live object of that name (two mini-game cards share a name).
+            int nth = 0, hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+            var all = Engine.Live.Where(g => g.name == name || g.name.Replace(" ", "") == name).ToList();
+            if (nth > 0) return all.Skip(nth - 1).FirstOrDefault() ?? throw new HostError("no object " + name + "#" + nth);
             return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new HostError("no object " + name);
         }
 
@@ -108,8 +113,9 @@ namespace Host
         static void Click(string target, string arg)
         {
             int dot = target.LastIndexOf('.');
-            Component c = Find(target.Substring(0, dot));
-            if (!c.gameObject.activeInHierarchy) throw new HostError(target + " is not on screen");
+            // OBJECT/GameObject.SetActive False: a button wired to the object itself (a window's close button).
+            object c = target.Substring(0, dot).EndsWith("/GameObject") ? Obj(target.Substring(0, target.LastIndexOf('/', dot))) : Find(target.Substring(0, dot));
+            if (c is Component comp && !comp.gameObject.activeInHierarchy) throw new HostError(target + " is not on screen");
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == (arg == null ? 0 : 1))
                 ?? throw new HostError("no method " + target);
             object[] args = arg == null ? new object[0] : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
