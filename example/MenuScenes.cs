@@ -354,7 +354,7 @@ namespace Host
                 {
                     int p = w * PacksInWorld + k;
                     var pack = Img("Pack_" + p, content, "map_pack").gameObject;
-                    top = 200 + p * 160 + w * 120;
+                    top = 200 + p * 40 + w * 40;
                     RT(pack).anchoredPosition = new Vector2(k % 2 == 0 ? -150 : 150, top);
                     look[p] = RT(pack);
                     var stars = Txt("Stars", pack);
@@ -455,7 +455,7 @@ namespace Host
             var up = Button("UpButton", canvas, null, null);
             var down = Button("DownButton", canvas, null, null);
 
-            var mapMove = Add<MapMove>(mapRoot, "Min", -(top + 200), "Max", 0f, "speed", 400f, "maps", new[] { RT(content) },
+            var mapMove = Add<MapMove>(mapRoot, "Min", -(top - 200), "Max", 0f, "speed", 400f, "maps", new[] { RT(content) },
                 "GMD", gmd, "look", look, "guiDownBorder", 0.1f, "shiftPosition", 250f);
             Add<GUI_Map_Pointer>(up.gameObject, "speed", -300f, "MM", mapMove);
             Add<GUI_Map_Pointer>(down.gameObject, "speed", 300f, "MM", mapMove);
@@ -579,7 +579,9 @@ namespace Host
             var header = Txt("Header", shared.gameObject);
             var body = Txt("Description", shared.gameObject);
             header.color = body.color = new Color(0, 0, 0, 0);
-            Add<TrophieObj>(shared.gameObject, "rect", RT(shared.gameObject), "icon", Img("Icon", shared.gameObject, "trophy"),
+            var icon = Img("Icon", shared.gameObject, "trophy");
+            icon.color = new Color(1, 1, 1, 0);
+            Add<TrophieObj>(shared.gameObject, "rect", RT(shared.gameObject), "icon", icon,
                 "header", header, "description", body,
                 "UIS", Add<UIShowHide>(shared.gameObject, "image", shared, "show", Color.white, "hide", new Color(1, 1, 1, 0), "time", 0.2f),
                 "UITS", Add<UITextShowHide>(header.gameObject, "text", new[] { header, body }, "show", Color.black, "hide", new Color(0, 0, 0, 0), "time", 0.2f),

@@ -228,7 +228,8 @@ namespace Host
         static string ShowOne(GameObject go)
         {
             var sb = new StringBuilder(go.name + (go.activeInHierarchy ? "" : " (hidden)") + ": "
-                + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name)) + Describe(go) + "\n");
+                + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name)) + Describe(go)
+                + " at (" + go.transform.localPosition.x.ToString("0") + ", " + go.transform.localPosition.y.ToString("0") + ")\n");
             for (int i = 0; i < go.transform.childCount; i++)
             {
                 var child = go.transform.GetChild(i).gameObject;
@@ -243,7 +244,7 @@ namespace Host
             var sb = new StringBuilder();
             foreach (var c in go.GetComponents<Component>())
             {
-                if (c is Text t && t.enabled && !string.IsNullOrEmpty(t.text)) sb.Append(" \"" + t.text + "\"");
+                if (c is Text t && t.enabled && t.color.a > 0 && !string.IsNullOrEmpty(t.text)) sb.Append(" \"" + t.text + "\"");
                 if (c is TMPro.TMP_Text tm && tm.enabled && !string.IsNullOrEmpty(tm.text)) sb.Append(" \"" + tm.text + "\"");
                 if (c is TextMesh m && !string.IsNullOrEmpty(m.text)) sb.Append(" \"" + m.text + "\"");
                 if (c is Image i && i.enabled && i.sprite != null && i.color.a > 0)
