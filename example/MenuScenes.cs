@@ -202,7 +202,8 @@ namespace Host
                 "exitDisablePos", new Vector2(0, -180), "loader", loaderBar);
 
             Profiles(canvas, labels, welcome, clickMe);
-            var (options, help, credits) = OptionsHelpCredits(canvas, menu, labels, loaderBar);
+            OptionsHelpCredits(canvas, menu, labels, loaderBar);
+            ScreenPoints();
             Fill();
             Localize(labels);
         }
@@ -569,7 +570,9 @@ namespace Host
                     "show", Color.black, "hide", hidden, "time", 0.2f);
                 foreach (var t in new[] { name, description, reward }) t.color = hidden;
                 var clipObj = Obj("Glow", trophy);
-                Add<TrophiesToltip>(trophy, "image", Img("Done", trophy, "trophy_done_" + id), "id", id, "UIS", uis, "UITS", uits,
+                var done = Img("Done", trophy, "trophy_done_" + id);
+                done.enabled = false;
+                Add<TrophiesToltip>(trophy, "image", done, "id", id, "UIS", uis, "UITS", uits,
                     "name", name, "description", description, "reward", reward,
                     "clipObj", clipObj, "clip", Add<Animator>(clipObj), "nameState", "Glow");
             }
