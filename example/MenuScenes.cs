@@ -392,7 +392,24 @@ namespace Host
 
             var optionsWindow = Window("OptionsWindow", canvas);
             Label("Header", optionsWindow, labels, "options_txt_header");
+            var mapMusic = Obj("Music", optionsWindow);
+            Label("Label", mapMusic, labels, "options_txt_music");
+            var mapSound = Obj("Sound", optionsWindow);
+            Label("Label", mapSound, labels, "options_txt_sound");
+            var mapFull = Obj("FullScreen", optionsWindow);
+            Label("Label", mapFull, labels, "options_txt_fullscreen");
+            var mapFullImage = Img("FullScreenImage", mapFull, "options_fullscreen_on").gameObject;
+            var mapCursor = Obj("GameCursor", optionsWindow);
+            Label("Label", mapCursor, labels, "options_txt_cursor");
             Button("OkButton", optionsWindow, labels, "common_btn_ok");
+            // The map's options: volumes, full screen and cursor (no help or credits here).
+            var mapOption = Obj("GUI_Option");
+            Add<GUI_Option>(mapOption, "optionsGameObject", optionsWindow,
+                "menuGameObject", Obj("Menu", mapOption, false), "helpGameObject", Obj("Help", mapOption, false),
+                "creditsGameObject", Obj("Credits", mapOption, false),
+                "MusicVolume", Add<Slider>(Obj("MusicSlider", mapMusic)), "SoundVolume", Add<Slider>(Obj("SoundSlider", mapSound)),
+                "SysCursor", Add<Toggle>(Obj("GameCursorToggle", mapCursor)), "FullScreen", Add<Toggle>(Obj("FullScreenToggle", mapFull)),
+                "FullScrennImage", mapFullImage);
             var lockWorld = Window("LockWorldWindow", canvas);
             Label("Text", lockWorld, labels, "map_dlg_lock_world");
             var openText = Txt("PriceText", lockWorld);
