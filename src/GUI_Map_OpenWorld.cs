@@ -67,9 +67,7 @@ public class GUI_Map_OpenWorld : MonoBehaviour
 				buttonOk.OnDisable();
 			}
 
-			// The coins asked are the price that the OK button checks and UnlockWorld takes, not
-			// the stars that open the world for free.
-			openText.text = Localizator.GetRegexText("map_dlg_lock_currency_virtual_0", "%s", "" + prices[LVL.gate.WorldOpens]);
+			openText.text = Localizator.GetRegexText("map_dlg_lock_currency_virtual_0", "%s", "" + LVL.gate.WorldCost[LVL.gate.WorldOpens]);
 		}
 		else
 		{
