@@ -1,0 +1,160 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs around the levels (start-up, profiles, options, menu, map, dialogues, trophies, cheats, sound), then their rules.</summary>
+public class MenuJobTests
+{
+    const string Menu = "key Space\nkey Space\nwait 2\n";              // both splashes skipped, the loader brings up the menu
+    const string Named = Menu + "click GUI_Profiler.Create\n";          // the default name taken
+    const string Map = Named + "click GUI_MainMenu.Play\nwait 2\n";
+    const string NameChanged = "click GUI_Profiler.SetEditNameOkButtonState\n"; // what the name field sends on a change
+
+    [Fact]
+    public void StartUpBringsTheMenuWithMusicAndAsksForAName()
+    {
+        string shown = Game.Play(Menu + "show");
+        Assert.Contains("scene: MainMenu", shown);
+        Assert.Contains("NameField [input \"Player\"]", shown);
+        Assert.Contains("Audio_MainMusick playing menu_theme_01 at 0.50", shown);
+        Assert.True(File.Exists(Path.Combine(Game.SaveFolder, "Save.save")));
+    }
+
+    [Fact]
+    public void ProfilesCreatedAndDeletedAreReadBackOnTheNextStart()
+    {
+        string save = Game.NewFolder();
+        Game.Play(Menu + "type GUI_Profiler.EditNameField Anna\nclick GUI_Profiler.Create\nclick GUI_Profiler.CreateShow True\nwait 1\n"
+            + "type GUI_Profiler.EditNameField Bob\nclick GUI_Profiler.Create\nclick GUI_Profiler.DeleteShow True\nclick GUI_Profiler.Delete", save);
+        string shown = Game.Play(Menu + "click GUI_Profiler.EditProfile True\nshow", save);
+        Assert.Contains("WelcomeText \"Hello, Anna!\"", shown);
+        Assert.Contains("Name \"Anna\"", shown);
+        Assert.DoesNotContain("Bob", shown);
+    }
+
+    [Fact]
+    public void MusicVolumeIsSavedAndCreditsGoBackToTheMenuOnAKey()
+    {
+        string save = Game.NewFolder();
+        Game.Play(Named + "click GUI_Option.EnableOptions True\nclick GUI_Option.MusicSliderValueChange 0.2\nclick GUI_Option.EnableOptions False", save);
+        Options.MusicVolume = 0.5f; // the next start must read it back from the profile
+        string shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableMenu False\nclick GUI_Option.EnableCredits True\nshow", save);
+        Assert.Contains("playing menu_theme_01 at 0.20", shown);
+        Assert.Contains("window: CreditsWindow", shown);
+        shown = Game.More("key Space\nshow");
+        Assert.DoesNotContain("window: CreditsWindow", shown);
+        Assert.Contains("PlayButton", shown);
+    }
+
+    [Fact]
+    public void MainMenuPlayOpensTheMapAndExitAsksThenQuits()
+    {
+        Assert.Contains("scene: Map", Game.Play(Map + "show"));
+        string shown = Game.More("click GUI_Map_Buttons.Exit\nclick GUI_MainMenu.EnableSureExit True\nshow");
+        Assert.Contains("window: ExitWindow", shown);
+        Game.More("click GUI_MainMenu.ConfirmExit");
+        Assert.True(Engine.HasQuit);
+    }
+
+    [Fact]
+    public void MapPackOpensItsLevelWindowAndALockedLevelSaysSo()
+    {
+        string shown = Game.Play(Map + "show World_1\npointer up Pack_0\nshow Level_0\nshow Level_1\nclick GUI_Map_Buttons.LoadLevel 1\nshow");
+        Assert.Contains("Stars \"0/96\"", shown);
+        Assert.Contains("Level_0: RectTransform, Image, GUI_Map_Level [map_level_slot] at (0, 0)\n  Status [map_level_open]", shown);
+        Assert.Contains("Status [map_level_close]", shown);
+        Assert.Contains("window: LockLevelWindow", shown);
+    }
+
+    [Fact]
+    public void FirstPlayShowsTheDialogueWithTheNameThenTheLevel()
+    {
+        string shown = Game.Play(Map + "click GUI_Map_Buttons.Play\nwait 3\nshow");
+        Assert.Contains("scene: Comics", shown);
+        Assert.Contains("Hello Player! Welcome", shown);
+        Assert.Contains("scene: Gameplay", Game.More("wait 40\nshow"));
+        Assert.True(LVL.gate.Dialogues[0]);
+    }
+
+    [Fact]
+    public void EarnedTrophyShowsItsWindowPaysAndIsLitInTheRoom()
+    {
+        Game.Play(Named);
+        TrophiesController.trophies[7].amount = 1; // the tutorial done
+        int money = LVL.gate.Money;
+        Assert.Contains("window: TrophyWindow", Game.More("click GUI_MainMenu.Play\nwait 2\nshow"));
+        Assert.Equal(money + 100, LVL.gate.Money);
+        string shown = Game.More("click Trophies_GUI.NextTrophie\nclick GUI_Map_Buttons.OpenTrophies\nwait 1\nshow");
+        Assert.DoesNotContain("window: TrophyWindow", shown);
+        Assert.Contains("Done [trophy_done_Student]", Game.More("show Trophy_7"));
+    }
+
+    [Fact]
+    public void CheatKeysShowTheirHelpAndAddMoney()
+    {
+        Status.showCheats = false;
+        Game.Play(Map, data: Game.Data(cheats: true));
+        int money = LVL.gate.Money;
+        string shown = Game.More("key F1\nkey Keypad1\nshow");
+        Status.showCheats = false;
+        Assert.Contains("gui: <color=#ff0000>F1", shown);
+        Assert.Equal(money + 50000, LVL.gate.Money);
+    }
+
+    [Fact]
+    public void ClickSoundsFocusMuteAndLevelMusic()
+    {
+        Assert.Contains("playing sound_click_btn at 0.50", Game.Play(Named + "pointer down PlayButton\nshow"));
+        Engine.Focus(false);
+        Assert.Contains("playing menu_theme_01 at 0.00", Game.More("wait 0.1\nshow Audio_MainMusick"));
+        Engine.Focus(true);
+        string shown = Game.More("click GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nshow");
+        Assert.Contains("Audio_GriddleMusick playing level_theme_", shown);
+        Assert.DoesNotContain("menu_theme", shown);
+    }
+
+    // ---------- rules and error paths ----------
+
+    [Fact]
+    public void NameWindowRefusesEmptyAndTakenNamesAndStripsBannedSymbols()
+    {
+        string shown = Game.Play(Menu + "type GUI_Profiler.EditNameField\n" + NameChanged + "click GUI_Profiler.Create\nshow EditNameWindow");
+        Assert.Contains("OkButton [btn_ok_disable]", shown);
+        Game.More("type GUI_Profiler.EditNameField Anna/\n" + NameChanged + "click GUI_Profiler.Create\nclick GUI_Profiler.CreateShow True\nwait 1");
+        Assert.Equal("Anna", ProfilerData.selectProfile);
+        shown = Game.More("type GUI_Profiler.EditNameField Anna\n" + NameChanged + "click GUI_Profiler.Create\nshow EditNameWindow");
+        Assert.Contains("OkButton [btn_ok_disable]", shown);
+        Assert.Equal(1, ProfilerSystems.GetProfileCount());
+    }
+
+    [Fact]
+    public void DeletingTheLastProfileAsksForANameAgain()
+    {
+        string shown = Game.Play(Named + "click GUI_Profiler.EditProfile True\nclick GUI_Profiler.DeleteShow True\nclick GUI_Profiler.Delete\nwait 0.5\nshow");
+        Assert.Contains("window: EditNameWindow", shown);
+        Assert.False(ProfilerSystems.HasProfiles());
+    }
+
+    [Fact]
+    public void DamagedHeaderSaveFallsBackToANewOne()
+    {
+        string save = Game.NewFolder();
+        Game.Play(Named, save);
+        File.WriteAllText(Path.Combine(Game.SaveFolder, "Save.save"), "\u0001garbage<<");
+        string shown = Game.Play(Menu + "show", save);
+        Assert.Contains("window: EditNameWindow", shown);
+        Assert.False(ProfilerSystems.HasProfiles());
+    }
+
+    [Fact]
+    public void WorldOpensByStarsButItsBuyButtonIsOffWithoutTheCoins()
+    {
+        string shown = Game.Play(Map + "pointer up Pack_8\nshow LockWorldWindow");
+        Assert.Contains("BuyButton [btn_buy_disable]", shown);
+        for (int pack = 0; pack < 5; pack++)
+            for (int level = 0; level < 4; level++) LVL.gate.LevelStars[pack, level] = 3; // the 60 stars world 2 asks
+        shown = Game.More("click GUI_Map_Buttons.Exit\nclick GUI_MainMenu.Play\nwait 2\npointer up Pack_8\nshow\nclick GUI_Map_Buttons.UnlockWorldStar\nwait 1");
+        Assert.Contains("window: OpenWorldWindow", shown);
+        Assert.True(LVL.gate.LevelOpen[8, 0]);
+    }
+}
