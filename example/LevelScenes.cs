@@ -278,7 +278,7 @@ namespace Host
                     "desk", (type == ZoomerDesk.LEFT ? numbersLeft : numbersUp).transform, "buttonImage", button.GetComponent<Image>(), "buttonButton", button.GetComponent<Button>());
 
             // The HUD's scripts.
-            Add<Griddle_ShowMoney>(top, "money", moneyText);
+            Add<Griddle_ShowMoney>(Obj("MoneyCounter", top), "money", moneyText); // after GriddleLoader: its Awake shows the level's money
             Add<Griddle_Clicker>(paintSwitch, "image", paintSwitch.GetComponent<Image>(), "button", paintSwitch.GetComponent<Button>(), "text", switchLabel.gameObject, "thumb", thumb);
             Add<Griddle_Clicker_Thumb>(paintSwitch, "thumb", thumb.transform, "ok", new Vector2(-20, 0), "cross", new Vector2(20, 0), "speed", 200f);
             Add<Griddle_Errors>(errors, "ErrorsSprites", new Image[6]);
