@@ -87,6 +87,10 @@ namespace Host
             return go;
         }
 
+        /// <summary>The sprite states of a button made by Btn, on its own image and button.</summary>
+        static GUI_ButtonState ButtonState(GameObject b) =>
+            Add<GUI_ButtonState>(b, "buttonImage", b.GetComponent<Image>(), "buttonButton", b.GetComponent<Button>());
+
         static SpriteRenderer SR(string name, GameObject parent, bool active = true, string sprite = null)
         {
             var r = Add<SpriteRenderer>(Obj(name, parent, active));
@@ -268,7 +272,7 @@ namespace Host
             Add<CridllesScaleControl>(Obj("ScaleControl"), "gridlle", board.transform);
             var control = Obj("BoardControl");
             Add<Griddle_Mover>(control);
-            Add<Griddle_Scaler>(control, "zoomPhus", Add<GUI_ButtonState>(zoomPlus), "zoomMinus", Add<GUI_ButtonState>(zoomMinus));
+            Add<Griddle_Scaler>(control, "zoomPhus", ButtonState(zoomPlus), "zoomMinus", ButtonState(zoomMinus));
             Add<Griddle_Scaler_Pointer>(zoomPlus, "speed", 0.2f, "speedMove", 0.6f);
             Add<Griddle_Scaler_Pointer>(zoomMinus, "speed", -0.2f, "speedMove", -0.6f);
             Add<Griddle_ZoomerNumberDesk>(control, "time", 0.3f, "left", numbersLeft.transform, "up", numbersUp.transform);
@@ -284,7 +288,7 @@ namespace Host
             Add<Griddle_Errors>(errors, "ErrorsSprites", new Image[6]);
             Add<Griddle_Button_Toltip>(hints, "toltip", marker, "toltipPos", hints.transform);
             Add<GriddleBuyHint>(hints, "hintPrices", new[] { 150, 300, 500 }, "noMoney", noMoney, "buyHint", buyButton, "hintText", buyText,
-                "cancelButton", Add<GUI_ButtonState>(buyCancel));
+                "cancelButton", ButtonState(buyCancel));
             Add<Griddle_PainGenerator>(painWindow, "pain", Label("Text", painWindow),
                 "keys", new[] { "game_txt_pain_01", "game_txt_pain_02", "game_txt_pain_03", "game_txt_pain_04", "game_txt_pain_05" });
             var cancelImage = Add<Image>(cancel);
@@ -626,9 +630,8 @@ namespace Host
                 Add<Pagin>(dot, "obj", dot, "rect", dot.transform, "img", Add<Image>(dot));
                 return dot.GetComponent<Pagin>();
             }).ToArray();
-            GUI_ButtonState State(GameObject b) => Add<GUI_ButtonState>(b, "buttonImage", b.GetComponent<Image>(), "buttonButton", b.GetComponent<Button>());
             var room = Obj("Receipts", canvas);
-            Add<Receipts>(room, "btnPrevious", State(Btn("Previous", canvas, "common_btn_previous")), "btnNext", State(Btn("Next", canvas, "common_btn_next")),
+            Add<Receipts>(room, "btnPrevious", ButtonState(Btn("Previous", canvas, "common_btn_previous")), "btnNext", ButtonState(Btn("Next", canvas, "common_btn_next")),
                 "receipPages", pages, "receiptText", Label("Caption", canvas), "receiptTextColor", RecipeColours,
                 "paginations", dots, "paginationsStart", new Vector2(0, -300), "paginationsSize", 30f, "paginationsLength", 300f,
                 "paginationsOn", Blank("DotOn"), "paginationsOff", Blank("DotOff"));
