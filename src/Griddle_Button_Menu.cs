@@ -171,7 +171,8 @@ public class Griddle_Button_Menu : MonoBehaviour
 
     void GoOut ()
     {
-        if (LVL.gate.MiniGameTime(0))
+        // The level just finished: the last of the pack before the one NextLevel opened.
+        if (LVL.gate.MiniGameTime(LVL.gate.LastPackOpen * LVL.gate.LevelsInPack))
         {
             SceneManager.LoadScene(Scenes.miniGame);
         }
