@@ -119,7 +119,10 @@ namespace Host
             if (type == typeof(Texture2D)) return new Texture2D(1, 1);
             if (type.Assembly == game)
             {
-                var all = Engine.Live.Concat(made).Distinct().Select(g => g.GetComponent(type)).Where(c => c != null).ToList();
+                // The scene being built (not another one still loaded beside it) and the persistent objects.
+                var scenes = new HashSet<string>(made.Select(Engine.SceneOf).Where(s => s != null)) { "DontDestroyOnLoad" };
+                var all = Engine.Live.Where(g => scenes.Contains(Engine.SceneOf(g))).Concat(made).Distinct()
+                    .Select(g => g.GetComponent(type)).Where(c => c != null).ToList();
                 return all.Count == 1 ? all[0] : null;
             }
             if (type == typeof(Camera) && Camera.main != null) return Camera.main;
