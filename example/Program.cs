@@ -92,11 +92,11 @@ namespace Host
         public static GameObject Obj(string name)
         {
             // A name with spaces is written without them (the Griddle cell "X=3; Y=4" is X=3;Y=4);
-            // NAME#N is the N-th live object of that name (two mini-game cards share a name).
-            int nth = 0, hash = name.LastIndexOf('#');
-            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+            // NAME@N is the N-th live object of that name (two mini-game cards share a name).
+            int nth = 0, at = name.LastIndexOf('@');
+            if (at > 0 && int.TryParse(name.Substring(at + 1), out nth)) name = name.Substring(0, at);
             var all = Engine.Live.Where(g => g.name == name || g.name.Replace(" ", "") == name).ToList();
-            if (nth > 0) return all.Skip(nth - 1).FirstOrDefault() ?? throw new HostError("no object " + name + "#" + nth);
+            if (nth > 0) return all.Skip(nth - 1).FirstOrDefault() ?? throw new HostError("no object " + name + "@" + nth);
             return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new HostError("no object " + name);
         }
 
