@@ -482,7 +482,7 @@ namespace Host
                 "prices", new int[0], "pricesPremium", (int[])WorldPricesPremium.Clone(), "pricesFreemium", (int[])WorldPricesFreemium.Clone());
             var freeWorld = Add<GUI_Map_FreeWorld>(Obj("GUI_Map_FreeWorld"), "shopWindow", shop, "noVideo", noVideo,
                 "purchaseId", "level_unlock");
-            var loaderBar = Bar(canvas, "LoaderBar", new[] { bar }, false);
+            var loaderBar = Bar(canvas, "LoaderBar", new[] { bar }, false, Scenes.level);
 
             Add<GUI_Map_Buttons>(Obj("GUI_Map_Buttons"),
                 "van", vanAnimator, "Up", up, "Down", down, "MM", mapMove, "openWorldText", openWorldText,
@@ -732,14 +732,14 @@ namespace Host
         }
 
         /// <summary>A scene's loading screen (hidden until LoadLevel) and its LoaderBar.</summary>
-        static LoaderBar Bar(GameObject canvas, string name, GameObject[] destroys, bool shown)
+        static LoaderBar Bar(GameObject canvas, string name, GameObject[] destroys, bool shown, string levelName = null)
         {
             var screen = Img("LoadingScreen", canvas, "loader_screen", shown).gameObject;
             var bar = Img("Bar", screen, "loader_bar");
             var text = Txt("Text", screen);
             var spinner = Img("Spinner", screen, "loader_spinner");
             Add<Rotator>(spinner.gameObject, "rotation", new Vector3(0, 0, -180), "obj", spinner.transform);
-            return Add<LoaderBar>(Obj(name), "loaderBar", screen, "levelName", Scenes.mainMenu, "bar", bar, "loaderText", text,
+            return Add<LoaderBar>(Obj(name), "loaderBar", screen, "levelName", levelName ?? Scenes.mainMenu, "bar", bar, "loaderText", text,
                 "sprites", Sprites("loader_bar_", 4), "fillAmount", 0f, "destroys", destroys);
         }
 
