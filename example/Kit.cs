@@ -87,7 +87,7 @@ namespace Host
                 foreach (var f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsNotSerialized) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     object v = f.GetValue(target);
                     if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
                     {
