@@ -37,6 +37,8 @@ static class Game
     /// <summary>Starts the game and runs the commands; returns what it printed.</summary>
     public static string Play(string script, string save = null, string data = null, string board = "griddle")
     {
+        // The earlier game ends as a quitting one does: Engine.Start only drops its objects, and their static gates would live on.
+        foreach (GameObject g in Engine.Live) if (g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", save ?? NewFolder());
         Program.Boot(data, board);
         return More(script);
