@@ -73,6 +73,7 @@ namespace Host
                     case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
                     case "show": Console.Write(w.Length > 1 ? ShowOne(Obj(w[1].Split('/')[0])) : Show()); break;
                     case "board": Console.Write(LevelScenes.Board()); break;
+                    case "focus": Engine.Focus(w[1] == "on"); Engine.Frame(); break;
                     case "quit": Application.Quit(); Engine.Frame(); break;
                     default: Console.WriteLine("unknown command: " + w[0]); break;
                 }

@@ -105,10 +105,8 @@ public class MenuJobTests
     public void ClickSoundsFocusMuteAndLevelMusic()
     {
         Assert.Contains("playing sound_click_btn at 0.50", Game.Play(Named + "pointer down PlayButton\nshow"));
-        Engine.Focus(false);
-        Assert.Contains("playing menu_theme_01 at 0.00", Game.More("wait 0.1\nshow Audio_MainMusick"));
-        Engine.Focus(true);
-        string shown = Game.More("click GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nshow");
+        Assert.Contains("playing menu_theme_01 at 0.00", Game.More("focus off\nshow Audio_MainMusick"));
+        string shown = Game.More("focus on\nclick GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nshow");
         Assert.Contains("Audio_GriddleMusick playing level_theme_", shown);
         Assert.DoesNotContain("menu_theme", shown);
     }
