@@ -9,7 +9,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -17,6 +19,8 @@ namespace Host
     {
         static readonly List<GameObject> made = new List<GameObject>();
         static readonly Assembly game = typeof(LVL).Assembly;
+        static readonly ConditionalWeakTable<Selectable, List<Call>> wired = new ConditionalWeakTable<Selectable, List<Call>>();
+        static readonly List<Call> unresolved = new List<Call>();
 
         /// <summary>A scene object, under parent when given.</summary>
         public static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -71,9 +75,27 @@ namespace Host
             return s;
         }
 
+        /// <summary>A call on a target the scene holds: an object, or the scene's one instance of T (found at Fill).</summary>
+        public static Call Do(UnityEngine.Object target, string method, object arg = null) => new Call { target = target, method = method, arg = arg };
+
+        public static Call Do<T>(string method, object arg = null) where T : Component => new Call { type = typeof(T), method = method, arg = arg };
+
+        /// <summary>Wires calls to a button's On Click list, or to a slider's, toggle's or input field's On Value Changed.</summary>
+        public static void On(UnityEngine.Object selectable, params Call[] calls)
+        {
+            var s = (selectable as GameObject ?? ((Component)selectable).gameObject).GetComponent<Selectable>();
+            wired.GetOrCreateValue(s).AddRange(calls);
+            unresolved.AddRange(calls.Where(c => c.target == null));
+        }
+
+        /// <summary>The calls wired to a selectable (none when it has no list).</summary>
+        public static List<Call> Calls(Selectable s) => wired.TryGetValue(s, out var calls) ? calls : new List<Call>();
+
         /// <summary>Fills the unset references of everything made since the last Fill, then forgets it.</summary>
         public static void Fill()
         {
+            foreach (var c in unresolved) c.target = (UnityEngine.Object)Make(c.type, null, null);
+            unresolved.Clear();
             for (int i = 0; i < made.Count; i++)
                 foreach (var c in made[i].GetComponents<Component>().Where(c => c is MonoBehaviour))
                     FillFields(c, c.gameObject);
@@ -134,6 +156,15 @@ namespace Host
             if (type == typeof(TMPro.TMP_Text)) type = typeof(TMPro.TextMeshProUGUI);
             return go.GetComponent(type) ?? go.AddComponent(type);
         }
+    }
+
+    /// <summary>One entry of an On Click or On Value Changed list: target, public method and its constant argument (none: the new value, if it takes one).</summary>
+    public class Call
+    {
+        public UnityEngine.Object target;
+        public Type type;
+        public string method;
+        public object arg;
     }
 
     /// <summary>A point of the screen: `mouse` and `drag` over its object move the pointer (Input.mousePosition) there.</summary>

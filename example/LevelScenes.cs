@@ -91,6 +91,9 @@ namespace Host
         static GUI_ButtonState ButtonState(GameObject b) =>
             Add<GUI_ButtonState>(b, "buttonImage", b.GetComponent<Image>(), "buttonButton", b.GetComponent<Button>());
 
+        /// <summary>A call on the level's Griddle_Button_Menu.</summary>
+        static Call M(string method, object arg = null) => Do<Griddle_Button_Menu>(method, arg);
+
         static SpriteRenderer SR(string name, GameObject parent, bool active = true, string sprite = null)
         {
             var r = Add<SpriteRenderer>(Obj(name, parent, active));
@@ -173,6 +176,7 @@ namespace Host
             var errorsLine = Obj("ErrorsLine", top);
             var hints = Obj("Hints", bottom);
             var hintButtons = new[] { Btn("HintCell", hints, "game_txt_hint_cell"), Btn("HintLine", hints, "game_txt_hint_line"), Btn("HintBlock", hints, "game_txt_hint_block") };
+            foreach (var (b, call) in hintButtons.Zip(new[] { "fToltipOne", "fToltipLine", "fToltipBlock" })) On(b, Do<Griddle_Button_Toltip>(call));
             var hintCounts = hintButtons.Select(b => Add<TextMeshPro>(Obj("Count", b))).ToArray();
             var bonus = Obj("Bonus", bottom);
             Label("Label", bonus, "game_txt_bonus");
@@ -193,22 +197,29 @@ namespace Host
 
             // The windows of the level.
             var menu = Win("PauseMenu", canvas, "game_txt_pause");
-            Btn("Resume", menu, "common_btn_resume"); Btn("Restart", menu, "common_btn_restart"); Btn("ToMap", menu, "common_btn_map");
+            On(pause, M("ShowMenu", true));
+            On(mobilePause, M("ShowMenu", true));
+            On(paintSwitch, M("SwitchPaintType"), Do<Griddle_Clicker_Thumb>("fSwitchThumb"));
+            On(Btn("Resume", menu, "common_btn_resume"), M("ShowMenu", false)); On(Btn("Restart", menu, "common_btn_restart"), M("ShowRestartWindow", true));
+            On(Btn("ToMap", menu, "common_btn_map"), M("ShowToMapWindow", true));
             var okCancel = Win("OkCancel", canvas);
             var fail = Win("FailWindow", canvas);
             var toMap = Win("ToMapWindow", canvas, "game_dlg_to_map");
-            Btn("Yes", toMap, "common_btn_yes"); Btn("No", toMap, "common_btn_no");
+            On(Btn("Yes", toMap, "common_btn_yes"), M("ToMap")); On(Btn("No", toMap, "common_btn_no"), M("ShowToMapWindow", false));
             var toMapFreemium = Win("ToMapFreemiumWindow", canvas, "game_dlg_to_map");
             var restart = Win("RestartWindow", canvas, "game_dlg_restart");
-            Btn("Yes", restart, "common_btn_yes"); Btn("No", restart, "common_btn_no");
+            On(Btn("Yes", restart, "common_btn_yes"), M("Restart")); On(Btn("No", restart, "common_btn_no"), M("ShowRestartWindow", false));
             var buy = Win("BuyHintsWindow", canvas, "shop_txt_header");
             var buyText = Label("Text", buy);
             var buyButton = Btn("Buy", buy, "common_btn_buy");
+            On(buyButton, Do<GriddleBuyHint>("fBuyHints"));
             var buyCancel = Btn("Cancel", buy, "common_btn_cancel");
+            On(buyCancel, M("ShowBuyHintsWindow", false), M("Pause", false));
             var noMoney = Win("NoMoneyWindow", canvas, "shop_dlg_no_money");
-            Btn("Ok", noMoney, "common_btn_ok");
+            On(Btn("Ok", noMoney, "common_btn_ok"), Do(noMoney, "SetActive", false));
             var shop = Win("Shop", canvas, "shop_txt_header");
             var continueButton = Btn("Continue", canvas, "common_btn_continue", active: false);
+            On(continueButton, M("ShowFinish"));
             var finish = Win("FinishWindow", canvas);
             var finishHeader = Label("Header", finish);
             Label("MoneyLabel", finish, "game_txt_money"); Label("HintsLabel", finish, "game_txt_hints");
@@ -216,10 +227,11 @@ namespace Host
             var finishTexts = new[] { "TotalMoney", "LevelMoney", "HintsUsed", "Mistakes", "Time", "BestTime" }.Select(n => Label(n, finish)).ToArray();
             var stars = Enumerable.Range(1, 3).Select(i => Add<Image>(Obj("Star" + i, finish))).ToArray();
             var starAnim = Enumerable.Range(1, 3).Select(i => Obj("StarLit" + i, finish, active: false)).ToArray();
-            Btn("Next", finish, "common_btn_next"); Btn("Map", finish, "common_btn_map"); Btn("Restart", finish, "common_btn_restart");
+            On(Btn("Next", finish, "common_btn_next"), M("NextLevel")); On(Btn("Map", finish, "common_btn_map"), M("FinishToMap"));
+            On(Btn("Restart", finish, "common_btn_restart"), M("RestartOnly"));
             var trophies = Obj("Trophies", canvas);
             var trophyWindow = Win("TrophyWindow", trophies, "trophies_txt_new");
-            Btn("Ok", trophyWindow, "common_btn_ok");
+            On(Btn("Ok", trophyWindow, "common_btn_ok"), Do<Trophies_GUI>("NextTrophie"));
 
             // The board's controllers: gates first, GriddleLoader (which spawns the board in its Awake) last.
             var griddle = Obj("Griddle");
@@ -326,11 +338,14 @@ namespace Host
             var ui = Obj("TutorialUI", canvas, active: false);
             var text = Label("Text", ui);
             var ok = Btn("Ok", ui, "common_btn_ok");
-            Btn("Close", ui, "common_btn_close");
+            On(ok, Do<Tutorial_Controller>("fNextSlide"));
+            On(Btn("Close", ui, "common_btn_close"), Do<Tutorial_Controller>("fShowCloseWindow"));
             var skiper = Win("TutorialSkiper", canvas, "tutorial_txt_start");
-            Btn("Yes", skiper, "common_btn_yes"); Btn("No", skiper, "common_btn_no");
+            On(Btn("Yes", skiper, "common_btn_yes"), Do<Tutorial_Controller>("fTutorialStart"));
+            On(Btn("No", skiper, "common_btn_no"), Do<Tutorial_Controller>("fTutorialClose"));
             var close = Win("TutorialCloseWindow", canvas, "tutorial_dlg_close");
-            Btn("Yes", close, "common_btn_yes"); Btn("No", close, "common_btn_no");
+            On(Btn("Yes", close, "common_btn_yes"), Do<Tutorial_Controller>("fTutorialClose"));
+            On(Btn("No", close, "common_btn_no"), Do<Tutorial_Controller>("fHideCloseWindow"));
             var hiders = new[] { "HiderHints", "HiderMoney", "HiderBonus", "HiderMenu" }.Select(n => Obj(n, canvas, active: false)).ToArray();
             var pageOfHints = Obj("TutorialPageOfHints", canvas, active: false);
             Label("Cell", pageOfHints, "game_txt_hint_cell"); Label("Line", pageOfHints, "game_txt_hint_line"); Label("Block", pageOfHints, "game_txt_hint_block");
@@ -522,7 +537,8 @@ namespace Host
             var finishObject = Obj("Finish");
             var window = Win("FinishWindow", finishObject);
             Label("HintsLabel", window, "game_txt_hints"); Label("TimeLabel", window, "game_txt_time"); Label("BestTimeLabel", window, "game_txt_best_time");
-            Btn("Next", window, "common_btn_next"); Btn("Replay", window, "common_btn_replay"); Btn("Map", window, "common_btn_map");
+            On(Btn("Next", window, "common_btn_next"), Do<Finish>("NextLevel")); On(Btn("Replay", window, "common_btn_replay"), Do<Finish>("Replay"));
+            On(Btn("Map", window, "common_btn_map"), Do<Finish>("ToMap"));
             var finish = Add<Finish>(finishObject, "mainWindow", window, "finishLevelText", Add<TextMeshProUGUI>(Obj("Header", window)),
                 "hintsUseCountText", Label("HintsUsed", window), "playTimeText", Label("Time", window), "bestTimeText", Label("BestTime", window),
                 "starsObjects", Enumerable.Range(1, 3).Select(i => Obj("Star" + i, window, active: false)).ToList(),
@@ -532,6 +548,7 @@ namespace Host
                 "GridMainObject", grid, "CellSize", new Vector2(0.45f, 0.45f), "BorderSize", new Vector2(0.05f, 0.05f));
 
             var hintButton = Btn("HintButton", canvas, "game_txt_hint_cell");
+            On(hintButton, Do<Hint>("Use"));
             var front = Add<Image>(Obj("Cooldown", hintButton, active: false));
             front.sprite = Blank("Cooldown");
             var hint = Add<Hint>(hintButton, "cooldownTime", 5f, "front", front, "hintObjectPrefab", marker,
@@ -539,11 +556,12 @@ namespace Host
             hint.enabled = false;
 
             var pause = Obj("PauseMenu", canvas);
-            Btn("Restart", pause, "common_btn_restart"); Btn("ToMap", pause, "common_btn_map");
+            Call P(string method, object arg = null) => Do<PauseMenuController>(method, arg);
+            On(Btn("Restart", pause, "common_btn_restart"), P("EnableRestartWindow", true)); On(Btn("ToMap", pause, "common_btn_map"), P("EnableToMapWindow", true));
             var restart = Win("RestartWindow", canvas, "game_dlg_restart");
-            Btn("Yes", restart, "common_btn_yes"); Btn("No", restart, "common_btn_no");
+            On(Btn("Yes", restart, "common_btn_yes"), P("Restart")); On(Btn("No", restart, "common_btn_no"), P("EnableRestartWindow", false));
             var toMap = Win("ToMapWindow", canvas, "game_dlg_to_map");
-            Btn("Yes", toMap, "common_btn_yes"); Btn("No", toMap, "common_btn_no");
+            On(Btn("Yes", toMap, "common_btn_yes"), P("ToMap")); On(Btn("No", toMap, "common_btn_no"), P("EnableToMapWindow", false));
             Add<PauseMenuController>(pause, "restartWindow", restart, "toMapWindow", toMap);
 
             var music = Obj("Audio_GriddleMusick");
@@ -577,6 +595,7 @@ namespace Host
 
             var recipeText = Label("ReceiptName", canvas);
             var ok = Btn("ReceiptOk", canvas, "common_btn_ok", active: false);
+            On(ok, Do<MiniGame_Controller>("Finish"));
             var receipt = Obj("Receipt", null, active: false);
             Add<SpriteRenderer>(receipt);
             var frames = SR("Frames", receipt);
@@ -586,20 +605,24 @@ namespace Host
                 "sprites", Enumerable.Range(1, 5).Select(r => Blank("Recipe" + r)).ToArray(), "buttonOk", ok, "receiptText", recipeText);
             recipeText.gameObject.SetActive(false);
 
-            var menuButton = Btn("PauseButton", canvas, "common_btn_menu");
+            Call P(string method, object arg = null) => Do<MiniGame_MenuPause>(method, arg);
+            On(Btn("PauseButton", canvas, "common_btn_menu"), P("ShowMenu", true));
             var help = Btn("HelpButton", canvas, "common_btn_rules");
+            On(help, Do<MiniGame_Controller>("EnableRulesWindow", true));
             var menu = Win("PauseMenu", canvas, "game_txt_pause");
-            Btn("Resume", menu, "common_btn_resume"); Btn("Replay", menu, "common_btn_replay"); Btn("Rules", menu, "common_btn_rules"); Btn("ToMap", menu, "common_btn_map");
+            On(Btn("Resume", menu, "common_btn_resume"), P("ShowMenu", false)); On(Btn("Replay", menu, "common_btn_replay"), P("ShowReplay", true));
+            On(Btn("Rules", menu, "common_btn_rules"), P("ShowRules", true)); On(Btn("ToMap", menu, "common_btn_map"), P("ShowToMap", true));
             var replay = Win("ReplayWindow", canvas, "game_dlg_restart");
-            Btn("Yes", replay, "common_btn_yes"); Btn("No", replay, "common_btn_no");
+            On(Btn("Yes", replay, "common_btn_yes"), P("Replay")); On(Btn("No", replay, "common_btn_no"), P("ShowReplay", false));
             var toMap = Win("ToMapWindow", canvas, "game_dlg_to_map");
-            Btn("Yes", toMap, "common_btn_yes"); Btn("No", toMap, "common_btn_no");
+            On(Btn("Yes", toMap, "common_btn_yes"), P("ToMap")); On(Btn("No", toMap, "common_btn_no"), P("ShowToMap", false));
             var rules = Win("RulesWindow", canvas, "minigame_txt_header");
             var rulesText = Label("Text", rules);
-            Btn("Ok", rules, "common_btn_ok");
+            On(Btn("Ok", rules, "common_btn_ok"), P("ShowRules", false));
             var trophies = Obj("Trophies", canvas);
             var trophyWindow = Win("TrophyWindow", trophies, "trophies_txt_new");
-            Btn("Ok", trophyWindow, "common_btn_ok");
+            // Closing a trophy's window goes on with the finish: the next trophy, or the map.
+            On(Btn("Ok", trophyWindow, "common_btn_ok"), Do<MiniGame_Controller>("Finish"));
             Add<Trophies_GUI>(trophies, "trophiesWindow", trophyWindow);
 
             var pauseControl = Obj("MiniGameMenu", canvas);
@@ -631,12 +654,16 @@ namespace Host
                 return dot.GetComponent<Pagin>();
             }).ToArray();
             var room = Obj("Receipts", canvas);
-            Add<Receipts>(room, "btnPrevious", ButtonState(Btn("Previous", canvas, "common_btn_previous")), "btnNext", ButtonState(Btn("Next", canvas, "common_btn_next")),
+            var previous = Btn("Previous", canvas, "common_btn_previous");
+            var next = Btn("Next", canvas, "common_btn_next");
+            On(previous, Do<Receipts>("PreviousPage"));
+            On(next, Do<Receipts>("NextPage"));
+            Add<Receipts>(room, "btnPrevious", ButtonState(previous), "btnNext", ButtonState(next),
                 "receipPages", pages, "receiptText", Label("Caption", canvas), "receiptTextColor", RecipeColours,
                 "paginations", dots, "paginationsStart", new Vector2(0, -300), "paginationsSize", 30f, "paginationsLength", 300f,
                 "paginationsOn", Blank("DotOn"), "paginationsOff", Blank("DotOff"));
             Add<Swipe>(room);
-            Btn("Back", canvas, "common_btn_back");
+            On(Btn("Back", canvas, "common_btn_back"), Do<Receipts>("Menu"));
             EndScene();
         }
 

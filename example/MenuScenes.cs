@@ -167,16 +167,16 @@ namespace Host
             var menu = Obj("Menu", canvas);
             var logo = Logo(menu);
             Copyright(menu);
-            var play = Button("PlayButton", menu, labels, "menu_btn_play");
+            var play = Button("PlayButton", menu, labels, "menu_btn_play", Do<GUI_MainMenu>("Play"));
             Add<GUI_ButtonState_Localizator>(play.gameObject, "GUIB", play,
                 "normal", LangSprites("btn_play_normal"), "hover", LangSprites("btn_play_hover"),
                 "pressed", LangSprites("btn_play_pressed"), "disable", LangSprites("btn_play_disable"));
-            var trophiesButton = Button("TrophiesButton", menu, labels, "menu_btn_trophies");
-            Button("OptionsButton", menu, labels, "menu_btn_options");
-            Button("HelpButton", menu, labels, "menu_btn_help");
-            Button("CreditsButton", menu, labels, "menu_btn_credits");
-            var exitButton = Button("ExitButton", menu, labels, "menu_btn_exit");
-            var profileButton = Button("ProfileButton", menu, labels, "menu_btn_profile");
+            var trophiesButton = Button("TrophiesButton", menu, labels, "menu_btn_trophies", Do<GUI_MainMenu>("Trophies"));
+            Button("OptionsButton", menu, labels, "menu_btn_options", Do<GUI_Option>("EnableOptions", true));
+            Button("HelpButton", menu, labels, "menu_btn_help", Do<GUI_Option>("EnableMenu", false), Do<GUI_Option>("EnableHelp", true));
+            Button("CreditsButton", menu, labels, "menu_btn_credits", Do<GUI_Option>("EnableMenu", false), Do<GUI_Option>("EnableCredits", true));
+            var exitButton = Button("ExitButton", menu, labels, "menu_btn_exit", Do<GUI_MainMenu>("EnableSureExit", true));
+            var profileButton = Button("ProfileButton", menu, labels, "menu_btn_profile", Do<GUI_Profiler>("EditProfile", true));
             var welcome = Txt("WelcomeText", menu);
             var clickMe = Txt("NotYouText", menu);
             Add<GUI_ButtonText>(clickMe.gameObject, "text", clickMe, "enter", new Color(1f, 0.8f, 0.2f, 1), "exit", Color.white);
@@ -194,8 +194,8 @@ namespace Host
             // Exit asks first.
             var exitWindow = Window("ExitWindow", canvas);
             Label("ExitText", exitWindow, labels, "exit_dlg_sure");
-            Button("YesButton", exitWindow, labels, "common_btn_yes");
-            Button("NoButton", exitWindow, labels, "common_btn_no");
+            Button("YesButton", exitWindow, labels, "common_btn_yes", Do<GUI_MainMenu>("ConfirmExit"));
+            Button("NoButton", exitWindow, labels, "common_btn_no", Do<GUI_MainMenu>("EnableSureExit", false));
             Add<GUI_MainMenu>(Obj("GUI_MainMenu"),
                 "exitWindow", exitWindow, "exitDisable", exitButton.gameObject, "exitDisableRect", RT(exitButton.gameObject),
                 "trophiesDisable", trophiesButton.gameObject, "profilerDisable", profileButton.gameObject,
@@ -218,17 +218,19 @@ namespace Host
             {
                 var b = Img("Profile" + i, profiles, "profile_slot").gameObject;
                 names[i] = Add<Button>(b);
+                On(names[i], Do<GUI_Profiler>("SelectProfile", i));
                 nameTexts[i] = Txt("Name", b);
             }
-            var add = Button("AddButton", profiles, labels, "common_btn_create");
-            Button("DeleteButton", profiles, labels, "common_btn_delete");
-            var ok = Button("OkButton", profiles, labels, "common_btn_ok");
+            var add = Button("AddButton", profiles, labels, "common_btn_create", Do<GUI_Profiler>("CreateShow", true));
+            Button("DeleteButton", profiles, labels, "common_btn_delete", Do<GUI_Profiler>("DeleteShow", true));
+            Button("OkButton", profiles, labels, "common_btn_ok", Do<GUI_Profiler>("EditProfile", false));
 
             var editName = Window("EditNameWindow", canvas);
             Label("Header", editName, labels, "profiles_txt_enter_name");
             var field = Add<InputField>(Obj("NameField", editName));
-            var okName = Button("OkButton", editName, labels, "common_btn_ok");
-            var cancelName = Button("CancelButton", editName, labels, "common_btn_cancel");
+            On(field, Do<GUI_Profiler>("SetEditNameOkButtonState"));
+            var okName = Button("OkButton", editName, labels, "common_btn_ok", Do<GUI_Profiler>("Create"));
+            var cancelName = Button("CancelButton", editName, labels, "common_btn_cancel", Do<GUI_Profiler>("CreateShow", false));
             var exists = Obj("NameExists", editName, false);
             Label("Text", exists, labels, "profiles_dlg_name_exists");
             var empty = Obj("NameEmpty", editName, false);
@@ -236,8 +238,8 @@ namespace Host
 
             var sure = Window("DeleteProfileWindow", canvas);
             var sureText = Txt("Text", sure);
-            Button("YesButton", sure, labels, "common_btn_yes");
-            Button("NoButton", sure, labels, "common_btn_no");
+            Button("YesButton", sure, labels, "common_btn_yes", Do<GUI_Profiler>("Delete"));
+            Button("NoButton", sure, labels, "common_btn_no", Do<GUI_Profiler>("DeleteShow", false));
 
             Add<GUI_Profiler>(Obj("GUI_Profiler"),
                 "EditProfileWindow", profiles, "WellcomeText", welcome, "ClickMeText", clickMe, "SureDeleteText", sureText,
@@ -270,9 +272,12 @@ namespace Host
             var cursor = Obj("GameCursor", options);
             Label("Label", cursor, labels, "options_txt_cursor");
             var cursorToggle = Add<Toggle>(Obj("GameCursorToggle", cursor));
-            var helpButton = Button("HelpButton", options, labels, "menu_btn_help");
-            var creditsButton = Button("CreditsButton", options, labels, "menu_btn_credits");
-            Button("OkButton", options, labels, "common_btn_ok");
+            var helpButton = Button("HelpButton", options, labels, "menu_btn_help",
+                Do<GUI_Option>("EnableOptions", false), Do<GUI_Option>("EnableMenu", false), Do<GUI_Option>("EnableHelp", true));
+            var creditsButton = Button("CreditsButton", options, labels, "menu_btn_credits",
+                Do<GUI_Option>("EnableOptions", false), Do<GUI_Option>("EnableMenu", false), Do<GUI_Option>("EnableCredits", true));
+            Button("OkButton", options, labels, "common_btn_ok", Do<GUI_Option>("EnableOptions", false));
+            OptionCalls(musicSlider, soundSlider, fullToggle, cursorToggle);
             Add<GUI_Options_Platform>(options, "fullScreen", full, "gameCursor", cursor,
                 "musick", RT(musick), "sound", RT(sound), "help", RT(helpButton.gameObject), "credits", RT(creditsButton.gameObject),
                 "musickPosition", new Vector3(0, -40, 0), "soundPosition", new Vector3(0, -60, 0), "helpPosition", new Vector3(0, 80, 0));
@@ -286,10 +291,13 @@ namespace Host
             var helpInner = Obj("HelpPanel", help);
             var solving = Add<TextMeshProUGUI>(Obj("HeaderSolving", helpInner));
             var gameplay = Add<TextMeshProUGUI>(Obj("HeaderGameplay", helpInner));
-            Button("SolvingButton", helpInner, labels, "help_btn_solving");
-            Button("GameplayButton", helpInner, labels, "help_btn_gameplay");
-            Button("TutorialButton", helpInner, labels, "menu_btn_tutorial");
-            Button("CloseButton", helpInner, labels, "common_btn_close");
+            Button("SolvingButton", helpInner, labels, "help_btn_solving",
+                Do<HelpController>("ShowRules", false), Do<HelpController>("IsHelpPage", true), Do<HelpController>("ShowHelp", true));
+            Button("GameplayButton", helpInner, labels, "help_btn_gameplay",
+                Do<HelpController>("ShowHelp", false), Do<HelpController>("IsHelpPage", false), Do<HelpController>("ShowRules", true));
+            Button("TutorialButton", helpInner, labels, "menu_btn_tutorial", Do<HelpController>("GoTutorial"));
+            Button("CloseButton", helpInner, labels, "common_btn_close", Do<HelpController>("ShowHelp", false), Do<HelpController>("ShowRules", false),
+                Do<GUI_Option>("EnableHelp", false), Do<GUI_Option>("EnableMenu", true));
             var pages = Obj("Pages", helpInner, false);
             var pagesHelp = Obj("PagesSolving", pages, false);
             for (int i = 1; i <= 5; i++) Label("Page" + i, pagesHelp, labels, "help_txt_solving_0" + i);
@@ -298,8 +306,8 @@ namespace Host
             for (int i = 1; i <= 5; i++) Label("Page" + i, rulesPC, labels, "help_txt_gameplay_0" + i);
             var rulesMobile = Obj("Mobile", pagesRules, false);
             for (int i = 1; i <= 4; i++) Label("Page" + i, rulesMobile, labels, "help_txt_gameplay_0" + (i == 1 ? 1 : i + 1));
-            var previous = Button("PreviousButton", pages, labels, "common_btn_previous");
-            var next = Button("NextButton", pages, labels, "common_btn_next");
+            var previous = Button("PreviousButton", pages, labels, "common_btn_previous", Do<HelpController>("PreviousPage"));
+            var next = Button("NextButton", pages, labels, "common_btn_next", Do<HelpController>("NextPage"));
             var helpController = Add<HelpController>(help,
                 "helpWindowGameObject", helpInner, "pagesGameObject", pages, "pagesHelpGameObject", pagesHelp, "pagesRulesGameObject", pagesRules,
                 "previousButton", previous, "nextButton", next, "headerSolvingText", solving, "headerGameplayText", gameplay,
@@ -386,9 +394,10 @@ namespace Host
                 for (int s = 0; s < starImages.Length; s++) starImages[s] = Img("Star" + s, level, "map_level_star");
                 Add<GUI_Map_Level>(level, "status", levelStatus[l], "prewiew", preview, "lighter", lighter, "StarSprite", starImages,
                     "Level", l, "van", vanAnimator);
+                On(Add<Button>(level), Do<GUI_Map_Buttons>("LoadLevel", l));
             }
-            Button("PlayButton", levelWindow, labels, "menu_btn_play");
-            Button("CancelButton", levelWindow, labels, "common_btn_cancel");
+            Button("PlayButton", levelWindow, labels, "menu_btn_play", Do<GUI_Map_Buttons>("PlayWorld"));
+            Button("CancelButton", levelWindow, labels, "common_btn_cancel", Do<GUI_Map_Buttons>("Cancel"));
 
             var optionsWindow = Window("OptionsWindow", canvas);
             Label("Header", optionsWindow, labels, "options_txt_header");
@@ -401,46 +410,49 @@ namespace Host
             var mapFullImage = Img("FullScreenImage", mapFull, "options_fullscreen_on").gameObject;
             var mapCursor = Obj("GameCursor", optionsWindow);
             Label("Label", mapCursor, labels, "options_txt_cursor");
-            Button("OkButton", optionsWindow, labels, "common_btn_ok");
+            Button("OkButton", optionsWindow, labels, "common_btn_ok", Do<GUI_Option>("EnableOptions", false));
             // The map's options: volumes, full screen and cursor (no help or credits here).
             var mapOption = Obj("GUI_Option");
+            var mapSliders = new[] { Add<Slider>(Obj("MusicSlider", mapMusic)), Add<Slider>(Obj("SoundSlider", mapSound)) };
+            var mapToggles = new[] { Add<Toggle>(Obj("FullScreenToggle", mapFull)), Add<Toggle>(Obj("GameCursorToggle", mapCursor)) };
+            OptionCalls(mapSliders[0], mapSliders[1], mapToggles[0], mapToggles[1]);
             Add<GUI_Option>(mapOption, "optionsGameObject", optionsWindow,
                 "menuGameObject", Obj("Menu", mapOption, false), "helpGameObject", Obj("Help", mapOption, false),
                 "creditsGameObject", Obj("Credits", mapOption, false),
-                "MusicVolume", Add<Slider>(Obj("MusicSlider", mapMusic)), "SoundVolume", Add<Slider>(Obj("SoundSlider", mapSound)),
-                "SysCursor", Add<Toggle>(Obj("GameCursorToggle", mapCursor)), "FullScreen", Add<Toggle>(Obj("FullScreenToggle", mapFull)),
+                "MusicVolume", mapSliders[0], "SoundVolume", mapSliders[1], "SysCursor", mapToggles[1], "FullScreen", mapToggles[0],
                 "FullScrennImage", mapFullImage);
             var lockWorld = Window("LockWorldWindow", canvas);
             Label("Text", lockWorld, labels, "map_dlg_lock_world");
             var openText = Txt("PriceText", lockWorld);
-            var buyWorld = Button("BuyButton", lockWorld, labels, "common_btn_buy");
-            Button("CancelButton", lockWorld, labels, "common_btn_cancel");
+            var buyWorld = Button("BuyButton", lockWorld, labels, "common_btn_buy", Do<GUI_Map_Buttons>("UnlockWorld"), Do<GUI_Map_Buttons>("HideLock"));
+            Button("CancelButton", lockWorld, labels, "common_btn_cancel", Do<GUI_Map_Buttons>("HideLock"));
             var lockPack = Window("LockPackWindow", canvas);
             Label("Text", lockPack, labels, "map_dlg_lock_pack");
-            Button("OkButton", lockPack, labels, "common_btn_ok");
+            Button("OkButton", lockPack, labels, "common_btn_ok", Do<GUI_Map_Buttons>("HideLock"));
             var lockLevel = Window("LockLevelWindow", canvas);
             Label("Text", lockLevel, labels, "map_dlg_lock_level");
-            Button("OkButton", lockLevel, labels, "common_btn_ok");
+            Button("OkButton", lockLevel, labels, "common_btn_ok", Do<GUI_Map_Buttons>("HideLock"));
             var thanks = Window("ThanksWindow", canvas);
             Label("Text", thanks, labels, "map_txt_world_opened");
-            Button("OkButton", thanks, labels, "common_btn_ok");
+            Button("OkButton", thanks, labels, "common_btn_ok", Do<GUI_Map_Buttons>("Thanks"));
             var openWorld = Window("OpenWorldWindow", canvas);
             var openWorldText = Txt("Text", openWorld);
-            Button("OkButton", openWorld, labels, "common_btn_ok");
+            Button("OkButton", openWorld, labels, "common_btn_ok", Do<GUI_Map_Buttons>("UnlockWorldStar"));
             var openWorldFirst = Window("OpenWorldFirstWindow", canvas);
             Label("Text", openWorldFirst, labels, "map_dlg_lock_world_stars");
             var hasReceipts = Window("HasReceiptsWindow", canvas);
             Label("Text", hasReceipts, labels, "receipts_txt_header");
-            Button("OkButton", hasReceipts, labels, "common_btn_ok");
+            Button("OkButton", hasReceipts, labels, "common_btn_ok", Do<GUI_Map_Buttons>("HideHasReceipts"));
             var receiptHelp = Window("ReceiptsEmptyWindow", canvas);
             Label("Text", receiptHelp, labels, "receipts_txt_empty");
-            Button("OkButton", receiptHelp, labels, "common_btn_ok");
+            Button("OkButton", receiptHelp, labels, "common_btn_ok", Do(receiptHelp, "SetActive", false));
             var shop = Window("ShopWindow", canvas);
             Label("Text", shop, labels, "map_dlg_buy_level");
-            Button("BuyButton", shop, labels, "common_btn_buy");
-            Button("CancelButton", shop, labels, "common_btn_cancel");
             var noVideo = Window("NoVideoWindow", canvas);
-            Button("OkButton", noVideo, labels, "common_btn_ok");
+            // Buy asks the ad service for a video (OnVideoSuccess on its end); there is none here, so it says no video.
+            Button("BuyButton", shop, labels, "common_btn_buy", Do(noVideo, "SetActive", true));
+            Button("CancelButton", shop, labels, "common_btn_cancel", Do<GUI_Map_FreeWorld>("ShowWindow", false));
+            Button("OkButton", noVideo, labels, "common_btn_ok", Do(noVideo, "SetActive", false));
 
             // Earned trophies show one at a time.
             var trophyWindow = Window("TrophyWindow", canvas);
@@ -448,7 +460,7 @@ namespace Host
             var trophiesGui = Add<Trophies_GUI>(Obj("Trophies_GUI"), "trophiesWindow", trophyWindow,
                 "trophieImage", Img("Icon", trophyWindow, "trophy"), "trophieName", Txt("Name", trophyWindow),
                 "trophieDescription", Txt("Description", trophyWindow), "trophieReward", Txt("Reward", trophyWindow));
-            Button("OkButton", trophyWindow, labels, "common_btn_ok");
+            Button("OkButton", trophyWindow, labels, "common_btn_ok", Do<Trophies_GUI>("NextTrophie"));
 
             var gmd = Add<GUI_MapData>(gmdHolder,
                 "LevelSelect", levelWindow, "Options", optionsWindow, "LockWorld", lockWorld, "LockPack", lockPack,
@@ -461,12 +473,12 @@ namespace Host
 
             // The buttons bar (hidden while the first world-open animation runs).
             var bar = Obj("Buttons", canvas);
-            var play = Button("PlayButton", bar, labels, "menu_btn_play");
-            var trophiesButton = Button("TrophiesButton", bar, labels, "menu_btn_trophies");
-            var receiptsButton = Button("ReceiptsButton", bar, labels, "menu_btn_receipts");
-            Button("TutorialButton", bar, labels, "menu_btn_tutorial");
-            Button("OptionsButton", bar, labels, "menu_btn_options");
-            Button("ExitButton", bar, labels, "common_btn_menu");
+            var play = Button("PlayButton", bar, labels, "menu_btn_play", Do<GUI_Map_Buttons>("Play"));
+            var trophiesButton = Button("TrophiesButton", bar, labels, "menu_btn_trophies", Do<GUI_Map_Buttons>("OpenTrophies"));
+            var receiptsButton = Button("ReceiptsButton", bar, labels, "menu_btn_receipts", Do<GUI_Map_Buttons>("OpenReceipts"));
+            Button("TutorialButton", bar, labels, "menu_btn_tutorial", Do<GUI_Map_Buttons>("OpenTutorial"));
+            Button("OptionsButton", bar, labels, "menu_btn_options", Do<GUI_Option>("EnableOptions", true));
+            Button("ExitButton", bar, labels, "common_btn_menu", Do<GUI_Map_Buttons>("Exit"));
             var moneyText = Txt("Money", bar);
             var money = Add<GUI_MapMoney>(moneyText.gameObject, "money", moneyText);
             Set(gmd, "buttonPlay", play.gameObject);
@@ -607,9 +619,9 @@ namespace Host
                 "UITS", Add<UITextShowHide>(header.gameObject, "text", new[] { header, body }, "show", Color.black, "hide", new Color(0, 0, 0, 0), "time", 0.2f),
                 "TT", null);
 
-            var previous = Button("PreviousButton", canvas, labels, "common_btn_previous");
-            var next = Button("NextButton", canvas, labels, "common_btn_next");
-            Button("BackButton", canvas, labels, "common_btn_back");
+            var previous = Button("PreviousButton", canvas, labels, "common_btn_previous", Do<TrophiesRoom>("PreviousPage"));
+            var next = Button("NextButton", canvas, labels, "common_btn_next", Do<TrophiesRoom>("NextPage"));
+            Button("BackButton", canvas, labels, "common_btn_back", Do<TrophiesRoom>("Menu"));
             var room = Add<TrophiesRoom>(Obj("TrophiesRoom"), "btnPrevious", previous, "btnNext", next, "trophiePages", pages,
                 "paginations", Paginations(canvas, pageCount), "paginationsStart", new Vector2(0, -330),
                 "paginationsSize", 30f, "paginationsLength", 300f,
@@ -665,8 +677,8 @@ namespace Host
             return text;
         }
 
-        /// <summary>A button: an image with the four state sprites, and its label when a key is given.</summary>
-        static GUI_ButtonState Button(string name, GameObject parent, List<LocalizationModule> labels, string key)
+        /// <summary>A button: an image with the four state sprites, its label when a key is given, and its On Click calls.</summary>
+        static GUI_ButtonState Button(string name, GameObject parent, List<LocalizationModule> labels, string key, params Call[] onClick)
         {
             string art = "btn_" + name.Replace("Button", "").ToLowerInvariant();
             var image = Img(name, parent, art);
@@ -675,7 +687,17 @@ namespace Host
             var state = Add<GUI_ButtonState>(go, "buttonImage", image, "buttonButton", button,
                 "normal", image.sprite, "hover", Blank(art + "_hover"), "pressed", Blank(art + "_pressed"), "disable", Blank(art + "_disable"));
             if (key != null) Label("Label", go, labels, key);
+            On(button, onClick);
             return state;
+        }
+
+        /// <summary>The options' volume sliders and toggles, wired to GUI_Option.</summary>
+        static void OptionCalls(Slider music, Slider sound, Toggle fullScreen, Toggle cursor)
+        {
+            On(music, Do<GUI_Option>("MusicSliderValueChange"));
+            On(sound, Do<GUI_Option>("SoundSliderValueChange"));
+            On(fullScreen, Do<GUI_Option>("SetFullScreen"));
+            On(cursor, Do<GUI_Option>("SetCursor"));
         }
 
         static GameObject Window(string name, GameObject parent)

@@ -111,30 +111,46 @@ namespace Host
             return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new HostError("no " + target);
         }
 
+        /// <summary>Presses the button on screen wired to TARGET.METHOD [ARG]: all of its calls run, as a press does.</summary>
         static void Click(string target, string arg)
         {
             int dot = target.LastIndexOf('.');
-            // OBJECT/GameObject.SetActive False: a button wired to the object itself (a window's close button).
-            object c = target.Substring(0, dot).EndsWith("/GameObject") ? Obj(target.Substring(0, target.LastIndexOf('/', dot))) : Find(target.Substring(0, dot));
-            if (c is Component comp && !comp.gameObject.activeInHierarchy) throw new HostError(target + " is not on screen");
-            MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == (arg == null ? 0 : 1))
-                ?? throw new HostError("no method " + target);
-            object[] args = arg == null ? new object[0] : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
-            try
-            {
-                m.Invoke(c, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                Debug.LogException(e.InnerException);
-            }
-            Engine.Frame();
+            string who = target.Substring(0, dot), method = target.Substring(dot + 1);
+            var buttons = Engine.Live.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
+                .Where(b => b != null && Kit.Calls(b).Any(c => Wired(c, who, method, arg))).ToList();
+            if (buttons.Count == 0) throw new HostError("click " + target + ": no button on screen is wired to it");
+            Press(buttons.FirstOrDefault(b => b.enabled && b.interactable)
+                ?? throw new HostError("click " + target + ": " + buttons[0].name + " is not interactable"), null);
         }
 
-        static object Convert(string s, System.Type t)
+        /// <summary>Whether a wired call is TARGET.METHOD [ARG]; TARGET is the target's type, OBJECT/Type, or OBJECT/GameObject.</summary>
+        static bool Wired(Call c, string who, string method, string arg)
         {
-            if (t.IsEnum) return Enum.Parse(t, s);
-            return System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
+            int s = who.LastIndexOf('/');
+            var go = c.target as GameObject ?? ((Component)c.target).gameObject;
+            return c.method == method && c.target.GetType().Name == who.Substring(s + 1)
+                && (s < 0 || go.name.Replace(" ", "") == who.Substring(0, s))
+                && string.Equals(c.arg == null ? null : Convert.ToString(c.arg, System.Globalization.CultureInfo.InvariantCulture), arg, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Runs a selectable's wired calls; a call without a constant argument gets the new value when its method takes one.</summary>
+        static void Press(Selectable s, object value)
+        {
+            foreach (var c in Kit.Calls(s))
+            {
+                object a = c.arg ?? value;
+                MethodInfo m = c.target.GetType().GetMethods().Where(x => x.Name == c.method)
+                    .OrderBy(x => x.GetParameters().Length == (a == null ? 0 : 1) ? 0 : 1).First();
+                try
+                {
+                    m.Invoke(c.target, m.GetParameters().Length == 0 ? new object[0] : new[] { a });
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
+            }
+            Engine.Frame();
         }
 
         static void Pointer(string what, string target)
@@ -203,14 +219,20 @@ namespace Host
             Engine.Frame();
         }
 
+        /// <summary>Changes an input field's text, a slider's value or a toggle's state on screen, and runs its wired calls.</summary>
         static void Type(string target, string text)
         {
             int dot = target.LastIndexOf('.');
             Component c = Find(target.Substring(0, dot));
             var f = c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
                 ?? throw new HostError("no field " + target);
-            ((InputField)f.GetValue(c)).text = text;
-            Engine.Frame();
+            var s = (Selectable)f.GetValue(c);
+            if (!s.gameObject.activeInHierarchy || !s.enabled || !s.interactable) throw new HostError("type " + target + ": " + s.name + " is not on screen or not interactable");
+            object value = text;
+            if (s is InputField i) i.text = text;
+            if (s is Slider l) value = l.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+            if (s is Toggle t) value = t.isOn = bool.Parse(text);
+            Press(s, value);
         }
 
         static string Show()

@@ -5,9 +5,10 @@ using Xunit;
 public class BoardRuleTests
 {
     const string Map = "wait 12\nclick GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 3\n";     // a fresh save on the map
-    const string FirstLevel = Map + "click GUI_Map_Buttons.Play\nwait 3\nclick Dialogues_Controller.Finish\nwait 3\n";
+    const string FirstLevel = Map + "click GUI_Map_Buttons.Play\nwait 3\nkey Keypad0\nwait 3\n";   // the first dialogue ended by its key
     const string Level3 = Map + "key Keypad2\nwait 3\npointer up Pack_0\nclick GUI_Map_Buttons.LoadLevel 3\nwait 5\n"; // 15x10, first pack
     const string Pack1 = Map + "key Keypad2\nwait 3\nclick GUI_Map_Buttons.Play\nwait 5\n";   // pack 1 level 0 (Level_4), errors count
+    const string ToMap = "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\n";
     static string Cheats => Game.Data(cheats: true);
 
     static Line Line(string name) => (Line)Program.Find(name + "/Line");
@@ -73,11 +74,11 @@ public class BoardRuleTests
     [Fact]
     public void GriddleProgressComesBackFromTheMapAndRestartDeletesIt()
     {
-        Game.Play(Pack1 + "drag 0 X=2;Y=0 X=2;Y=0\ndrag 0 X=0;Y=0 X=0;Y=0\nwait 1\nclick Griddle_Button_Menu.ToMap\nwait 3", data: Cheats);
+        Game.Play(Pack1 + "drag 0 X=2;Y=0 X=2;Y=0\ndrag 0 X=0;Y=0 X=0;Y=0\nwait 1\n" + ToMap + "wait 3", data: Cheats);
         string shown = Game.More("click GUI_Map_Buttons.Play\nwait 5\nboard");
         Assert.Contains("x.#.......  1* 1\n", shown);
         Assert.Equal(1, Griddle.gate.errors);
-        shown = Game.More("click Griddle_Button_Menu.Restart\nwait 5\nboard");
+        shown = Game.More("click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowRestartWindow True\nclick Griddle_Button_Menu.Restart\nwait 5\nboard");
         Assert.Contains("board 10x10\n..........  1 1\n", shown);
         Assert.Equal(0, Griddle.gate.errors);
     }
@@ -86,10 +87,10 @@ public class BoardRuleTests
     public void CellsProgressIsWrittenOnLeavingToTheMapAndRestartDeletesIt()
     {
         string save = Game.NewFolder();
-        Game.Play(FirstLevel + "drag 0 0_5 0_6\nwait 2\ndrag 0 1_0 1_0\nwait 1\nclick PauseMenuController.ToMap\nwait 3", save, board: "cells");
+        Game.Play(FirstLevel + "drag 0 0_5 0_6\nwait 2\ndrag 0 1_0 1_0\nwait 1\nclick PauseMenuController.EnableToMapWindow True\nclick PauseMenuController.ToMap\nwait 3", save, board: "cells");
         string shown = Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 3\nclick GUI_Map_Buttons.Play\nwait 3\nboard", save, board: "cells");
         Assert.Contains("xxxxx##xxx  2*\n#.........  2\n", shown); // the confirmed line comes back done
-        shown = Game.More("click PauseMenuController.Restart\nwait 3\nboard");
+        shown = Game.More("click PauseMenuController.EnableRestartWindow True\nclick PauseMenuController.Restart\nwait 3\nboard");
         Assert.Contains("board 10x10\n..........  2\n..........  2\n", shown);
     }
 
@@ -97,7 +98,7 @@ public class BoardRuleTests
     public void ProgressTheOtherBoardLeftIsCaughtAndLogged()
     {
         string save = Game.NewFolder();
-        Game.Play(FirstLevel + "drag 0 0_5 0_6\nwait 2\nclick PauseMenuController.ToMap\nwait 3", save, board: "cells");
+        Game.Play(FirstLevel + "drag 0 0_5 0_6\nwait 2\nclick PauseMenuController.EnableToMapWindow True\nclick PauseMenuController.ToMap\nwait 3", save, board: "cells");
         string shown = Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 3\nclick GUI_Map_Buttons.Play\nwait 3\nboard", save);
         Assert.Contains("Error on load level progress", shown);
         Assert.Contains("board 10x10\n..........  2\n", shown); // nothing of it was read

@@ -6,7 +6,7 @@ public class LevelJobTests
 {
     const string Menu = "key Space\nkey Space\nwait 2\n";
     const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n";
-    const string Level0 = Map + "click GUI_Map_Buttons.Play\nwait 3\nclick Dialogues_Controller.Finish\nwait 3\n"; // the first dialogue, then the level
+    const string Level0 = Map + "click GUI_Map_Buttons.Play\nwait 3\nkey Keypad0\nwait 3\n"; // the first dialogue (ended by its key), then the level
     const string Closed = Level0 + "click Tutorial_Controller.fTutorialClose\n";
     const string Level4 = Map + "key Keypad2\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n"; // the cheat finishes pack 0; Play opens pack 1 level 0
     const string Finish = "wait 4\nclick Griddle_Button_Menu.ShowFinish\nclick Trophies_GUI.NextTrophie\nwait 2\n";
@@ -52,7 +52,7 @@ public class LevelJobTests
         Assert.Matches("window: BuyHintsWindow[\\s\\S]*window: NoMoneyWindow", shown);
         shown = Game.More("click NoMoneyWindow/GameObject.SetActive False\nkey Keypad1\nclick GriddleBuyHint.fBuyHints\nshow BuyHintsWindow\nshow HintLine");
         Assert.Matches("You have 49700 coins[\\s\\S]*Count \"1\"", shown); // 50000 added, 300 paid
-        shown = Game.More("click Griddle_Button_Menu.ShowBuyHintsWindow False\nclick Griddle_Button_Menu.Pause False\n"
+        shown = Game.More("click Griddle_Button_Menu.ShowBuyHintsWindow False\n" // its Cancel also ends the pause
             + "click Griddle_Button_Toltip.fToltipLine\nwait 1\nboard\nshow HintLine");
         Assert.Matches("x#########  9\\*[\\s\\S]*Count \"0\"", shown); // the line that needed most opened
     }
@@ -89,7 +89,7 @@ public class LevelJobTests
     {
         string shown = Game.Play(Level0 + "drag 1 0_0 0_1 0_2 0_3 0_4\nwait 0.3\ndrag 1 0_0 0_1\nwait 0.3\nboard", board: "cells");
         Assert.Contains("..xxx.....  2\n", shown); // crossed, then the crossed ones cleared
-        shown = Game.More("drag 0 0_5 0_6\nwait 1\nclick PauseMenuController.ToMap\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nboard");
+        shown = Game.More("drag 0 0_5 0_6\nwait 1\nclick PauseMenuController.EnableToMapWindow True\nclick PauseMenuController.ToMap\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nboard");
         Assert.Contains("xxxxx##xxx  2*\n", shown); // the row done and confirmed, kept over the map
         shown = Game.More(Paint(Picture0, cells: true, first: 1) + "wait 1\nshow");
         Assert.Contains("window: FinishWindow", shown);
@@ -112,20 +112,23 @@ public class LevelJobTests
         shown = Game.More("drag 0 X=4;Y=8\n" + Finish + "click Griddle_Button_Menu.NextLevel\nwait 3\n" + Ok
             + "drag 0 X=6;Y=2 X=6;Y=9\ndrag 0 X=6;Y=0\ndrag 0 X=2;Y=3 X=5;Y=3\ndrag 0 X=7;Y=3\nwait 2\n" + Ok
             + "click Griddle_Button_Toltip.fToltipOne\nwait 1\n" + Ok + Ok + "click Griddle_Button_Toltip.fToltipLine\n" + Ok + Ok + Ok
-            + "show TutorialUI\n" + Ok + "click Griddle_Button_Menu.ToMap\nwait 2\nshow");
+            + "show TutorialUI\n" + Ok + "click Griddle_Button_Menu.ShowBuyHintsWindow False\n" // the shop it opened closed, then to the map
+            + "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\nwait 2\nshow");
         Assert.Contains("Tutorial complete! You earned the Student trophy.", shown);
         Assert.Contains("Name \"Student\"", shown); // the map shows the trophy earned
     }
+
+    /// <summary>The thirty-second level finished (the cheat finishes packs 0-7 first), then the mini game after it won by matching the pairs.</summary>
+    static string MiniGameWon() => Map + string.Concat(Enumerable.Repeat("key Keypad2\nwait 2\n", 8))
+        + "pointer up Pack_7\nclick GUI_Map_Buttons.LoadLevel 3\nwait 3\nkey Keypad0\n" + Finish + "show Header\nclick Griddle_Button_Menu.NextLevel\nwait 2\nshow\n"
+        + "click MiniGame_MenuPause.ShowRules False\n" + string.Concat(Enumerable.Range(0, 6).Select(i =>
+            $"mouse down 0 Card_{i}(Clone)@1\nmouse up 0 Card_{i}(Clone)@1\nmouse down 0 Card_{i}(Clone)@2\nmouse up 0 Card_{i}(Clone)@2\nwait 1\n")) + "wait 3\n";
 
     [Fact]
     public void MiniGameAfterTheThirtySecondLevelIsWonByMatchingCardsAndSaved()
     {
         string save = Game.NewFolder();
-        string pairs = string.Concat(Enumerable.Range(0, 6).Select(i =>
-            $"mouse down 0 Card_{i}(Clone)@1\nmouse up 0 Card_{i}(Clone)@1\nmouse down 0 Card_{i}(Clone)@2\nmouse up 0 Card_{i}(Clone)@2\nwait 1\n"));
-        string shown = Game.Play(Map + string.Concat(Enumerable.Repeat("key Keypad2\nwait 2\n", 8)) // the cheat finishes packs 0-7
-            + "pointer up Pack_7\nclick GUI_Map_Buttons.LoadLevel 3\nwait 3\nkey Keypad0\n" + Finish + "show Header\nclick Griddle_Button_Menu.NextLevel\nwait 2\nshow\n"
-            + "click MiniGame_MenuPause.ShowRules False\n" + pairs + "wait 3\nshow", save, Game.Data(cheats: true));
+        string shown = Game.Play(MiniGameWon() + "show", save, Game.Data(cheats: true));
         Assert.Contains("\"Level 32 complete!\"", shown);
         Assert.Contains("scene: MiniGame\n", shown);
         Assert.Contains("ReceiptName \"Berry pie\"", shown);
@@ -134,16 +137,12 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void RecipesRoomPagesThroughTheWonMiniGames()
+    public void RecipesRoomShowsTheRecipeOfTheMiniGameWon()
     {
-        Game.Play(Map);
-        LVL.gate.MiniGame[0] = true; // the first and third mini games won
-        LVL.gate.MiniGame[2] = true;
+        Game.Play(MiniGameWon() + string.Concat(Enumerable.Repeat("click MiniGame_Controller.Finish\n", 3)) + "wait 20", data: Game.Data(cheats: true)); // its OK, the two trophies', then the map's first-world-open scroll
+        Assert.Equal("Map", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         string shown = Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1\nshow");
         Assert.Contains("Page_1 [Recipe1]", shown);
         Assert.Contains("Berry pie", shown);
-        shown = Game.More("click Receipts.NextPage\nshow");
-        Assert.Contains("Page_3 [Recipe3]", shown);
-        Assert.Contains("Mushroom stew", shown);
     }
 }

@@ -8,7 +8,7 @@ public class MenuJobTests
     const string Menu = "key Space\nkey Space\nwait 2\n";              // both splashes skipped, the loader brings up the menu
     const string Named = Menu + "click GUI_Profiler.Create\n";          // the default name taken
     const string Map = Named + "click GUI_MainMenu.Play\nwait 2\n";
-    const string NameChanged = "click GUI_Profiler.SetEditNameOkButtonState\n"; // what the name field sends on a change
+    const string AddProfile = "click GUI_Profiler.EditProfile True\nclick GUI_Profiler.CreateShow True\nwait 1\n"; // the profiles window's Add
 
     [Fact]
     public void StartUpBringsTheMenuWithMusicAndAsksForAName()
@@ -24,9 +24,10 @@ public class MenuJobTests
     public void ProfilesCreatedAndDeletedAreReadBackOnTheNextStart()
     {
         string save = Game.NewFolder();
-        Game.Play(Menu + "type GUI_Profiler.EditNameField Anna\nclick GUI_Profiler.Create\nclick GUI_Profiler.CreateShow True\nwait 1\n"
-            + "type GUI_Profiler.EditNameField Bob\nclick GUI_Profiler.Create\nclick GUI_Profiler.DeleteShow True\nclick GUI_Profiler.Delete", save);
-        string shown = Game.Play(Menu + "click GUI_Profiler.EditProfile True\nshow", save);
+        string shown = Game.Play(Menu + "type GUI_Profiler.EditNameField Anna\nclick GUI_Profiler.Create\n" + AddProfile
+            + "type GUI_Profiler.EditNameField Bob\nclick GUI_Profiler.Create\nshow WelcomeText\nclick GUI_Profiler.DeleteShow True\nclick GUI_Profiler.Delete", save);
+        Assert.Contains("Hello, Bob!", shown);
+        shown = Game.Play(Menu + "click GUI_Profiler.EditProfile True\nshow", save);
         Assert.Contains("WelcomeText \"Hello, Anna!\"", shown);
         Assert.Contains("Name \"Anna\"", shown);
         Assert.DoesNotContain("Bob", shown);
@@ -36,9 +37,9 @@ public class MenuJobTests
     public void MusicVolumeIsSavedAndCreditsGoBackToTheMenuOnAKey()
     {
         string save = Game.NewFolder();
-        Game.Play(Named + "click GUI_Option.EnableOptions True\nclick GUI_Option.MusicSliderValueChange 0.2\nclick GUI_Option.EnableOptions False", save);
+        Game.Play(Named + "click GUI_Option.EnableOptions True\ntype GUI_Option.MusicVolume 0.2\nclick GUI_Option.EnableOptions False", save);
         Options.MusicVolume = 0.5f; // the next start must read it back from the profile
-        string shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableMenu False\nclick GUI_Option.EnableCredits True\nshow", save);
+        string shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableCredits True\nshow", save);
         Assert.Contains("playing menu_theme_01 at 0.20", shown);
         Assert.Contains("window: CreditsWindow", shown);
         shown = Game.More("key Space\nshow");
@@ -61,7 +62,7 @@ public class MenuJobTests
     {
         string shown = Game.Play(Map + "show World_1\npointer up Pack_0\nshow Level_0\nshow Level_1\nclick GUI_Map_Buttons.LoadLevel 1\nshow");
         Assert.Contains("Stars \"0/96\"", shown);
-        Assert.Contains("Level_0: RectTransform, Image, GUI_Map_Level [map_level_slot] at (0, 0)\n  Status [map_level_open]", shown);
+        Assert.Contains("Level_0: RectTransform, Image, GUI_Map_Level, Button [map_level_slot] at (0, 0)\n  Status [map_level_open]", shown);
         Assert.Contains("Status [map_level_close]", shown);
         Assert.Contains("window: LockLevelWindow", shown);
     }
@@ -79,14 +80,15 @@ public class MenuJobTests
     [Fact]
     public void EarnedTrophyShowsItsWindowPaysAndIsLitInTheRoom()
     {
-        Game.Play(Named);
-        TrophiesController.trophies[7].amount = 1; // the tutorial done
+        Game.Play(Map + "key Keypad1", data: Game.Data(cheats: true)); // 50000 coins earned: the money trophy
         int money = LVL.gate.Money;
-        Assert.Contains("window: TrophyWindow", Game.More("click GUI_MainMenu.Play\nwait 2\nshow"));
-        Assert.Equal(money + 100, LVL.gate.Money);
+        Assert.Contains("Name \"Rich Cook\"", Game.More("click GUI_Map_Buttons.Exit\nclick GUI_MainMenu.Play\nwait 2\nshow TrophyWindow"));
+        Assert.Equal(money + 500, LVL.gate.Money);
         string shown = Game.More("click Trophies_GUI.NextTrophie\nclick GUI_Map_Buttons.OpenTrophies\nwait 1\nshow");
         Assert.DoesNotContain("window: TrophyWindow", shown);
-        Assert.Contains("Done [trophy_done_Student]", Game.More("show Trophy_7"));
+        shown = Game.More("click TrophiesRoom.NextPage\nclick TrophiesRoom.NextPage\nclick TrophiesRoom.NextPage\nshow Trophy_18");
+        Assert.Contains("click TrophiesRoom.NextPage: NextButton is not interactable", shown); // the last page
+        Assert.Contains("Done [trophy_done_Money]", shown);
     }
 
     [Fact]
@@ -116,11 +118,12 @@ public class MenuJobTests
     [Fact]
     public void NameWindowRefusesEmptyAndTakenNamesAndStripsBannedSymbols()
     {
-        string shown = Game.Play(Menu + "type GUI_Profiler.EditNameField\n" + NameChanged + "click GUI_Profiler.Create\nshow EditNameWindow");
+        string shown = Game.Play(Menu + "type GUI_Profiler.EditNameField\nclick GUI_Profiler.Create\nshow EditNameWindow");
+        Assert.Contains("click GUI_Profiler.Create: OkButton is not interactable", shown);
         Assert.Contains("OkButton [btn_ok_disable]", shown);
-        Game.More("type GUI_Profiler.EditNameField Anna/\n" + NameChanged + "click GUI_Profiler.Create\nclick GUI_Profiler.CreateShow True\nwait 1");
+        Game.More("type GUI_Profiler.EditNameField Anna/\nclick GUI_Profiler.Create\n" + AddProfile);
         Assert.Equal("Anna", ProfilerData.selectProfile);
-        shown = Game.More("type GUI_Profiler.EditNameField Anna\n" + NameChanged + "click GUI_Profiler.Create\nshow EditNameWindow");
+        shown = Game.More("type GUI_Profiler.EditNameField Anna\nclick GUI_Profiler.Create\nshow EditNameWindow");
         Assert.Contains("OkButton [btn_ok_disable]", shown);
         Assert.Equal(1, ProfilerSystems.GetProfileCount());
     }
@@ -145,13 +148,21 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void WorldOpensByStarsButItsBuyButtonIsOffWithoutTheCoins()
+    public void LockedWorldsBuyButtonRefusesTheClickWithoutTheCoins()
     {
-        string shown = Game.Play(Map + "pointer up Pack_8\nshow LockWorldWindow");
+        string shown = Game.Play(Map + "pointer up Pack_8\nshow LockWorldWindow\nclick GUI_Map_Buttons.UnlockWorld");
         Assert.Contains("BuyButton [btn_buy_disable]", shown);
-        for (int pack = 0; pack < 5; pack++)
-            for (int level = 0; level < 4; level++) LVL.gate.LevelStars[pack, level] = 3; // the 60 stars world 2 asks
-        shown = Game.More("click GUI_Map_Buttons.Exit\nclick GUI_MainMenu.Play\nwait 2\npointer up Pack_8\nshow\nclick GUI_Map_Buttons.UnlockWorldStar\nwait 1");
+        Assert.Contains("click GUI_Map_Buttons.UnlockWorld: BuyButton is not interactable", shown);
+        Assert.Equal(0, LVL.gate.Money);
+        Assert.False(LVL.gate.LevelOpen[8, 0]);
+    }
+
+    [Fact]
+    public void WorldOpensByStars()
+    {
+        string stars = string.Concat(System.Linq.Enumerable.Repeat("key Keypad2\nwait 2\n", 5)); // the cheat finishes packs 0-4: the 60 stars world 2 asks
+        string shown = Game.Play(Map + stars + "wait 30\nclick GUI_Map_Buttons.Exit\nclick GUI_MainMenu.Play\nwait 2\npointer up Pack_8\nshow\n"
+            + "click GUI_Map_Buttons.UnlockWorldStar\nwait 1", data: Game.Data(cheats: true));
         Assert.Contains("window: OpenWorldWindow", shown);
         Assert.True(LVL.gate.LevelOpen[8, 0]);
     }

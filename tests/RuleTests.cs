@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, trophy counts.</summary>
+/// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, the recipes' pages, trophy counts.</summary>
 public class RuleTests
 {
     [Fact]
@@ -57,6 +57,16 @@ public class RuleTests
         Assert.True(LVL.gate.DialogueTime());
         LVL.gate.Dialogues[1] = true;
         Assert.False(LVL.gate.DialogueTime());
+    }
+
+    [Fact]
+    public void RecipesRoomPagesOnlyThroughTheWonRecipes()
+    {
+        Game.Play("wait 10\nclick GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2");
+        LVL.gate.MiniGame[0] = LVL.gate.MiniGame[2] = true; // the first and third mini games won
+        string shown = Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1\nclick Receipts.NextPage\nshow");
+        Assert.Contains("Page_3 [Recipe3]", shown);
+        Assert.Contains("Mushroom stew", shown);
     }
 
     [Fact]
