@@ -58,7 +58,7 @@ public class GUI_Map_OpenWorld : MonoBehaviour
 	{
 		if (LVL.gate.WorldOpens < prices.Length)
 		{
-			if (LVL.gate.Money >= prices[LVL.gate.WorldOpens])
+			if (LVL.gate.Money >= prices[worldClicked])
 			{
 				buttonOk.OnEnable();
 			}

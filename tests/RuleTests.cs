@@ -3,6 +3,9 @@ using Xunit;
 /// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, trophy counts.</summary>
 public class RuleTests
 {
+    const string Menu = "key Space\nkey Space\nwait 2\n";
+    const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n";
+
     [Fact]
     public void SaveTextRoundTripsThroughTheEncryption()
     {
@@ -84,4 +87,16 @@ public class RuleTests
         TrophiesController.CheckUnHint(1);
         Assert.Equal(0, TrophiesController.trophies[14].amount);
     }
+
+    [Fact]
+    public void WorldBuyButtonChecksThePriceThatIsCharged()
+    {
+        Game.Play(Map);
+        LVL.gate.Money = 13900;
+        LVL.gate.LevelOpen[8, 0] = true; // two worlds open: world 3 costs 10,000 coins, world 4 15,000
+        Assert.Contains("BuyButton [btn_buy_disable]", Game.More("pointer up Pack_24\nshow LockWorldWindow"));
+        GUI_Map_Buttons.gate.HideLock();
+        Assert.Contains("BuyButton [btn_buy]\n", Game.More("pointer up Pack_16\nshow LockWorldWindow"));
+    }
+
 }
