@@ -67,7 +67,7 @@ public class Receipts : ASwipe
 
     public override void PreviousPage()
     {
-        if (page > 0)
+        if (paginPage > 0)
         {
             paginations[paginPage].img.sprite = paginationsOff;
             receipPages[page].SetActive(false);
@@ -95,7 +95,7 @@ public class Receipts : ASwipe
 
     public override void NextPage()
     {
-        if (page < maxPage - 1)
+        if (paginPage < LVL.gate.ReceiptsCount - 1)
         {
             paginations[paginPage].img.sprite = paginationsOff;
             receipPages[page].SetActive(false);

@@ -99,4 +99,20 @@ public class RuleTests
         Assert.Contains("BuyButton [btn_buy]\n", Game.More("pointer up Pack_16\nshow LockWorldWindow"));
     }
 
+    [Fact]
+    public void RecipePagesStopAtTheFirstAndLastWonPage()
+    {
+        Game.Play(Map);
+        LVL.gate.MiniGame[1] = true; // the second and fourth mini games won
+        LVL.gate.MiniGame[3] = true;
+        GUI_Map_Buttons.gate.OpenReceipts();
+        Game.More("wait 1");
+        var receipts = (Receipts)Host.Program.Find("Receipts");
+        receipts.PreviousPage();
+        Assert.Contains("Page_2 [Recipe2]", Game.More("show"));
+        receipts.NextPage();
+        receipts.NextPage();
+        Assert.Contains("Page_4 [Recipe4]", Game.More("show"));
+    }
+
 }
