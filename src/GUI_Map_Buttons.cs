@@ -367,6 +367,9 @@ public class GUI_Map_Buttons : MonoBehaviour
 
     public void OpenTutorial()
     {
+        LVL.gate.PackSelect = 0;
+        LVL.gate.LevelSelect = 0;
+        LVL.gate.SetLevelWay(0);
         Status.previousScene = Scenes.map;
         SceneManager.LoadScene(Scenes.tutorial);
     }

@@ -139,6 +139,9 @@ public class HelpController : ASwipe
         helpWindowGameObject.SetActive(b);
     }
     public void GoTutorial () {
+        LVL.gate.PackSelect = 0;
+        LVL.gate.LevelSelect = 0;
+        LVL.gate.SetLevelWay(0);
         if(loaderBar == null)
         SceneManager.LoadScene(Scenes.tutorial);
         else 
