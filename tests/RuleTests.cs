@@ -1,8 +1,12 @@
 using Xunit;
 
-/// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, the recipes' pages, trophy counts.</summary>
+/// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, trophy counts; the world price check, the recipe pages' ends and the Tutorial buttons' level.</summary>
 public class RuleTests
 {
+    const string Menu = "key Space\nkey Space\nwait 2\n";
+    const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n";
+    const string ToMap = "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\nwait 2\n";
+
     [Fact]
     public void SaveTextRoundTripsThroughTheEncryption()
     {
@@ -60,16 +64,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void RecipesRoomPagesOnlyThroughTheWonRecipes()
-    {
-        Game.Play("wait 10\nclick GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2");
-        LVL.gate.MiniGame[0] = LVL.gate.MiniGame[2] = true; // the first and third mini games won
-        string shown = Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1\nclick Receipts.NextPage\nshow");
-        Assert.Contains("Page_3 [Recipe3]", shown);
-        Assert.Contains("Mushroom stew", shown);
-    }
-
-    [Fact]
     public void TrophiesCountStarsWorldsAndLevelsWithoutHints()
     {
         Game.Play("wait 10");
@@ -93,5 +87,43 @@ public class RuleTests
         Assert.Equal(2, TrophiesController.trophies[14].amount);
         TrophiesController.CheckUnHint(1);
         Assert.Equal(0, TrophiesController.trophies[14].amount);
+    }
+
+    [Fact]
+    public void WorldBuyButtonChecksThePriceThatIsCharged()
+    {
+        Game.Play(Map);
+        LVL.gate.Money = 13900;
+        LVL.gate.LevelOpen[8, 0] = true; // two worlds open: world 3 costs 10,000 coins, world 4 15,000
+        Assert.Contains("BuyButton [btn_buy_disable]", Game.More("pointer up Pack_24\nshow LockWorldWindow"));
+        Assert.Contains("BuyButton [btn_buy]\n", Game.More("click GUI_Map_Buttons.HideLock\npointer up Pack_16\nshow LockWorldWindow"));
+    }
+
+    [Fact]
+    public void RecipePagesStopAtTheFirstAndLastWonPage()
+    {
+        Game.Play(Map);
+        LVL.gate.MiniGame[1] = true; // the second and fourth mini games won
+        LVL.gate.MiniGame[3] = true;
+        Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1");
+        var receipts = (Receipts)Host.Program.Find("Receipts");
+        receipts.PreviousPage();
+        Assert.Contains("Page_2 [Recipe2]", Game.More("show"));
+        receipts.NextPage();
+        receipts.NextPage();
+        Assert.Contains("Page_4 [Recipe4]", Game.More("show"));
+    }
+
+    [Fact]
+    public void TutorialButtonsOpenTheFirstLevelAfterAnotherWasChosen()
+    {
+        string save = Game.NewFolder(), data = Game.Data(cheats: true);
+        Game.Play(Map + "key Keypad2\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap, save, data); // pack 1 level 0 played
+        Game.More("click GUI_Map_Buttons.OpenTutorial\nwait 2");
+        Assert.Equal("Levels/Pack_0/Level_0", LVL.gate.LevelWay);
+        Game.Play(Menu + "click GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap + "click GUI_Map_Buttons.Exit\nwait 1", save, data);
+        Assert.Equal("Levels/Pack_0/Level_4", LVL.gate.LevelWay);
+        Game.More("click GUI_Option.EnableHelp True\nclick HelpController.GoTutorial\nwait 2");
+        Assert.Equal("Levels/Pack_0/Level_0", LVL.gate.LevelWay);
     }
 }
