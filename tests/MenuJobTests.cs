@@ -113,6 +113,19 @@ public class MenuJobTests
         Assert.DoesNotContain("menu_theme", shown);
     }
 
+    [Fact]
+    public void UnboughtLevelOnFreemiumShowsTheShopAndNoCommandBuysIt()
+    {
+        string packs = string.Concat(System.Linq.Enumerable.Repeat("key Keypad2\nwait 2\n", 8)); // world 1 done: world 2 opens by its stars, unbought
+        string shown = Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 2\n" + packs + "wait 20\npointer up Pack_8\nclick GUI_Map_Buttons.UnlockWorldStar\nwait 2\n"
+            + "pointer up Pack_8\nclick GUI_Map_Buttons.LoadLevel 0\nwait 1\nshow ShopWindow\nclick GUI_Map_FreeWorld.OnVideoSuccess\nclick NoVideoWindow/GameObject.SetActive True\nshow",
+            data: Game.Data("googleplay_freemium", cheats: true));
+        Assert.Contains("This level is locked. Buy it in the shop?", shown);
+        Assert.Contains("click GUI_Map_FreeWorld.OnVideoSuccess: no button on screen is wired to it", shown);
+        Assert.Contains("window: NoVideoWindow", shown); // no ad service here: no video
+        Assert.False(LVL.gate.LevelBuyed[8, 0]);
+    }
+
     // ---------- rules and error paths ----------
 
     [Fact]
