@@ -130,8 +130,11 @@ namespace Host
             var descs = Obj("Descs", moved);
             var cells = Obj("Cells", moved);
             var numbers = Obj("Numbers", moved);
-            var numbersLeft = Obj("NumbersLeft", moved);
-            var numbersUp = Obj("NumbersUp", moved);
+            // The number desks slide from and back to zero (Griddle_ZoomerNumberDesk); the clues sit at the margin inside them.
+            var deskLeft = Obj("DeskLeft", moved);
+            var deskUp = Obj("DeskUp", moved);
+            var numbersLeft = Obj("NumbersLeft", deskLeft);
+            var numbersUp = Obj("NumbersUp", deskUp);
             var propParents = new[] { Obj("Borders", moved), Obj("DescsLeft", numbersLeft), Obj("DescsUp", numbersUp), Obj("Props", moved) };
 
             // Prefabs: cell, desk, clue number, props, special money, hint marker, level music.
@@ -275,11 +278,11 @@ namespace Host
             Add<Griddle_Scaler>(control, "zoomPhus", ButtonState(zoomPlus), "zoomMinus", ButtonState(zoomMinus));
             Add<Griddle_Scaler_Pointer>(zoomPlus, "speed", 0.2f, "speedMove", 0.6f);
             Add<Griddle_Scaler_Pointer>(zoomMinus, "speed", -0.2f, "speedMove", -0.6f);
-            Add<Griddle_ZoomerNumberDesk>(control, "time", 0.3f, "left", numbersLeft.transform, "up", numbersUp.transform);
+            Add<Griddle_ZoomerNumberDesk>(control, "time", 0.3f, "left", deskLeft.transform, "up", deskUp.transform);
             Add<Griddle_ZoomerNumberRenderer>(propParents[0]);
             foreach (var (button, type) in new[] { (zoomLeft, ZoomerDesk.LEFT), (zoomUp, ZoomerDesk.UP) })
                 Add<Griddle_ZoomerNumberButton>(button, "zoomerType", type, "point", Obj("Point", moved).transform, "pointGui", Obj("PointGui", button).transform,
-                    "desk", (type == ZoomerDesk.LEFT ? numbersLeft : numbersUp).transform, "buttonImage", button.GetComponent<Image>(), "buttonButton", button.GetComponent<Button>());
+                    "desk", (type == ZoomerDesk.LEFT ? deskLeft : deskUp).transform, "buttonImage", button.GetComponent<Image>(), "buttonButton", button.GetComponent<Button>());
 
             // The HUD's scripts.
             Add<Griddle_ShowMoney>(Obj("MoneyCounter", top), "money", moneyText); // after GriddleLoader: its Awake shows the level's money

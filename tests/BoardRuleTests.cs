@@ -1,4 +1,6 @@
+using System.Linq;
 using Host;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The rules the level jobs rest on: clue numbers from a level file, clue marking and errors, stars, level progress, line checks.</summary>
@@ -101,6 +103,27 @@ public class BoardRuleTests
         string shown = Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 3\nclick GUI_Map_Buttons.Play\nwait 3\nboard", save);
         Assert.Contains("Error on load level progress", shown);
         Assert.Contains("board 10x10\n..........  2\n", shown); // nothing of it was read
+    }
+
+    // ---------- mobile board: number desks and pinch ----------
+
+    const string MobileLevel3 = "wait 12\nclick GUI_MainMenu.Play\nwait 3\nkey Keypad2\nwait 3\npointer up Pack_0\nclick GUI_Map_Buttons.LoadLevel 3\nwait 5\n";
+    static string Mobile => Game.Data("amazonappstore_premium", cheats: true);
+
+    [Theory]
+    [InlineData("ZoomerLeft", 1)]   // row 0's clue slides along its row (y kept)
+    [InlineData("ZoomerUp", 0)]     // column 0's clue slides along its column (x kept)
+    public void NumberDeskSlidesItsCluesAlongTheirLinesAndBack(string button, int side)
+    {
+        Game.Play(MobileLevel3, data: Mobile);
+        var clue = ((GriddleNumberAnimation)Program.Find("GriddleNumberAnimation")).numberText[side][0].First(t => t != null).transform;
+        Vector3 rest = clue.position;
+        float Across(Vector3 v) => side == 1 ? v.y : v.x;
+        Game.More("pointer down " + button + "\nwait 1");
+        Assert.Equal(Across(rest), Across(clue.position), 3);
+        Assert.NotEqual(rest, clue.position);
+        Game.More("pointer up " + button + "\nwait 1");
+        Assert.Equal(rest, clue.position);
     }
 
     // ---------- line checks on the cells board ----------
