@@ -69,6 +69,7 @@ namespace Host
                     case "mouse": Mouse(int.Parse(w[2]), w[1] == "down", Obj(w[3])); break;
                     case "drag": Drag(int.Parse(w[1]), w.Skip(2).Select(Obj).ToArray()); break;
                     case "wheel": Wheel(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                    case "pinch": Pinch(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                     case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
                     case "show": Console.Write(w.Length > 1 ? ShowOne(Obj(w[1].Split('/')[0])) : Show()); break;
@@ -172,6 +173,25 @@ namespace Host
             Input.SetAxis("Mouse ScrollWheel", delta);
             Engine.Frame();
             Input.SetAxis("Mouse ScrollWheel", 0);
+            Engine.Frame();
+        }
+
+        /// <summary>Two fingers on the screen's middle row moving DELTA pixels further apart (negative: closer) over ten frames, then lifted.</summary>
+        static void Pinch(float delta)
+        {
+            const int frames = 10;
+            float from = Math.Max(100, 100 - delta), step = delta / frames / 2;
+            for (int i = 1; i <= frames; i++)
+            {
+                float half = (from + delta * i / frames) / 2;
+                Input.SetTouches(new[]
+                {
+                    new Touch { position = new Vector2(683 - half, 384), deltaPosition = new Vector2(-step, 0) },
+                    new Touch { position = new Vector2(683 + half, 384), deltaPosition = new Vector2(step, 0) },
+                });
+                Engine.Frame();
+            }
+            Input.SetTouches(null);
             Engine.Frame();
         }
 

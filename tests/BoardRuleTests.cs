@@ -126,6 +126,19 @@ public class BoardRuleTests
         Assert.Equal(rest, clue.position);
     }
 
+    [Fact]
+    public void PinchScalesTheBoardUpAndBackDownToItsStartingScale()
+    {
+        Game.Play(MobileLevel3, data: Mobile);
+        Tutorial_Static.enableZoom = true; // as a new start has it: an earlier test's tutorial turns it off for the process
+        Transform board = Griddle_Scaler.gate.GSD.board;
+        float rest = board.localScale.x;
+        Game.More("pinch 500");
+        Assert.True(board.localScale.x > rest + 0.05f);
+        Game.More("pinch -500");
+        Assert.Equal(rest, board.localScale.x, 3);
+    }
+
     // ---------- line checks on the cells board ----------
 
     [Fact]
