@@ -91,9 +91,10 @@ namespace Host
                 "packsOfMiniGame", (int[])MiniGameLevels.Clone(),
                 "packsOfDialogues", new[]
                 {
-                    // Before the first level, and after the fifth mini game (which follows the last level).
+                    // Before the first level; the second comes after the fifth mini game (MiniGame_Controller.ToMap),
+                    // so it stands past the last level, where no level the player chooses matches it.
                     new DialogueTime { pack = 0, level = 0 },
-                    new DialogueTime { pack = PackCount - 1, level = LevelsInPack - 1 },
+                    new DialogueTime { pack = PackCount, level = 0 },
                 });
             Add<LoadTrophies>(stats, "trophies", TrophyData());
 
@@ -530,7 +531,7 @@ namespace Host
                 {
                     new Dialogues_Data { pack = 0, controller = new RuntimeAnimatorController("comics_01"),
                         background = new[] { true, false, false }, pages = first },
-                    new Dialogues_Data { pack = PackCount - 1, controller = new RuntimeAnimatorController("comics_02"),
+                    new Dialogues_Data { pack = PackCount, controller = new RuntimeAnimatorController("comics_02"),
                         background = new[] { false, true, true }, pages = second },
                 });
 

@@ -60,6 +60,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void NoLevelChosenOnTheMapStartsTheSecondDialogue()
+    {
+        Game.Play("wait 10");
+        LVL.gate.Dialogues[0] = true;
+        for (LVL.gate.PackSelect = 0; LVL.gate.PackSelect < LVL.gate.PackCount; LVL.gate.PackSelect++)
+            for (LVL.gate.LevelSelect = 0; LVL.gate.LevelSelect < LVL.gate.LevelsInPack; LVL.gate.LevelSelect++)
+                Assert.False(LVL.gate.DialogueTime());
+    }
+
+    [Fact]
     public void TrophiesCountStarsWorldsAndLevelsWithoutHints()
     {
         Game.Play("wait 10");
