@@ -639,6 +639,7 @@ namespace Host
                 "paginations", dots, "paginationsStart", new Vector2(0, -300), "paginationsSize", 30f, "paginationsLength", 300f,
                 "paginationsOn", Blank("DotOn"), "paginationsOff", Blank("DotOff"));
             Add<Swipe>(room);
+            MenuScenes.ScreenPoints();
             Btn("Back", canvas, "common_btn_back");
             EndScene();
         }

@@ -745,7 +745,7 @@ namespace Host
         }
 
         /// <summary>Points of the screen for drags and swipes (Kit.ScreenPoint: the pointer goes there).</summary>
-        static void ScreenPoints()
+        internal static void ScreenPoints()
         {
             void Point(string name, float x, float y)
             {

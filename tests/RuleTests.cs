@@ -70,6 +70,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void RecipesRoomTurnsItsPageByASwipeOnAMobilePlatform()
+    {
+        Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 3", data: Game.Data("amazonappstore_premium"));
+        LVL.gate.MiniGame[0] = true;
+        LVL.gate.MiniGame[2] = true;
+        string shown = Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1\ndrag 0 ScreenRight ScreenLeft\nshow");
+        Assert.Contains("Page_3 [Recipe3]", shown);
+    }
+
+    [Fact]
     public void TrophiesCountStarsWorldsAndLevelsWithoutHints()
     {
         Game.Play("wait 10");
