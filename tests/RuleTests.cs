@@ -64,6 +64,16 @@ public class RuleTests
     }
 
     [Fact]
+    public void NoLevelChosenOnTheMapStartsTheSecondDialogue()
+    {
+        Game.Play("wait 10");
+        LVL.gate.Dialogues[0] = true;
+        for (LVL.gate.PackSelect = 0; LVL.gate.PackSelect < LVL.gate.PackCount; LVL.gate.PackSelect++)
+            for (LVL.gate.LevelSelect = 0; LVL.gate.LevelSelect < LVL.gate.LevelsInPack; LVL.gate.LevelSelect++)
+                Assert.False(LVL.gate.DialogueTime());
+    }
+
+    [Fact]
     public void TrophiesCountStarsWorldsAndLevelsWithoutHints()
     {
         Game.Play("wait 10");
@@ -100,18 +110,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void RecipePagesStopAtTheFirstAndLastWonPage()
+    public void RecipePagesTurnBySwipesAndStopAtTheFirstAndLastWonPage()
     {
-        Game.Play(Map);
-        LVL.gate.MiniGame[1] = true; // the second and fourth mini games won
-        LVL.gate.MiniGame[3] = true;
-        Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1");
-        var receipts = (Receipts)Host.Program.Find("Receipts");
-        receipts.PreviousPage();
-        Assert.Contains("Page_2 [Recipe2]", Game.More("show"));
-        receipts.NextPage();
-        receipts.NextPage();
-        Assert.Contains("Page_4 [Recipe4]", Game.More("show"));
+        Game.Play("wait 12\nclick GUI_MainMenu.Play\nwait 3", data: Game.Data("amazonappstore_premium")); // a mobile platform: the room swipes
+        LVL.gate.MiniGame[1] = LVL.gate.MiniGame[3] = true; // the second and fourth mini games won
+        Assert.Contains("Page_2 [Recipe2]", Game.More("click GUI_Map_Buttons.OpenReceipts\nwait 1\ndrag 0 ScreenLeft ScreenRight\nshow"));
+        Assert.Contains("Page_4 [Recipe4]", Game.More("drag 0 ScreenRight ScreenLeft\ndrag 0 ScreenRight ScreenLeft\nshow"));
     }
 
     [Fact]
