@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public static float deltaTime = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time => (float)Engine.time;
     }
 
     public enum SystemLanguage { English, French, German, Russian, Spanish, Italian, Unknown }
@@ -38,7 +37,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
         public TextAsset(string text) { this.text = text; }
         public override string ToString() => text;
     }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool mute;
         double playEnd = double.NegativeInfinity;
         bool playing;
         /// <summary>The clip last started by Play or PlayOneShot.</summary>

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName = "";
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
 
         public static bool operator ==(Object a, Object b)
         {
@@ -39,15 +38,10 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, null, true, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, parent, true, position, rotation);
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, true, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static T[] FindObjectsOfType<T>() where T : Object { var l = Engine.FindAll(typeof(T)); var a = new T[l.Count]; for (int i = 0; i < a.Length; i++) a[i] = (T)l[i]; return a; }
         public static Object FindObjectOfType(Type t) { var l = Engine.FindAll(t); return l.Count > 0 ? l[0] : null; }
-        public static Object[] FindObjectsOfType(Type t) => Engine.FindAll(t).ToArray();
     }
 
     public sealed class GameObject : Object
@@ -69,19 +63,16 @@ namespace UnityEngine
         internal GameObject(string name, bool template) { this.name = name; Engine.CreateGameObject(this, template); }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (tr.parent is null || tr.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => Engine.SetActive(this, value);
         public bool CompareTag(string t) => tag == t;
-        public Scene scene => new Scene(Engine.SceneOf(this));
         internal GameObject Root { get { Transform t = tr; while (!(t.parent is null)) t = t.parent; return t.gameObject; } }
         internal bool IsTemplate => Root.isTemplateRoot;
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type t) { foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); Collect(this, typeof(T), l, false, true); return l.ToArray(); }
-        public Component[] GetComponents(Type t) { var l = new List<Component>(); Collect(this, t, l, false, true); return l.ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, typeof(T), l, true, includeInactive); return l.Count > 0 ? l[0] : default; }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, typeof(T), l, true, includeInactive); return l.ToArray(); }
         public T GetComponentInParent<T>()
@@ -106,7 +97,6 @@ namespace UnityEngine
         public void BroadcastMessage(string method, SendMessageOptions options) => Engine.SendMessage(this, method, null, options, true);
 
         /// <summary>The active live object with that name (or "parent/child" path).</summary>
-        public static GameObject Find(string name) => Engine.FindByName(name);
     }
 
     public class Component : Object
@@ -116,7 +106,6 @@ namespace UnityEngine
         public Transform transform => go?.tr;
         public override string name { get => go?.name; set => go.name = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type t) => go.GetComponent(t);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
@@ -147,7 +136,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -188,7 +176,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => parentField is null ? localScale : Vector3.Scale(parentField.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {

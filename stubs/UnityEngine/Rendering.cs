@@ -33,7 +33,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class MeshRenderer : Renderer { }
@@ -41,12 +40,10 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         /// <summary>The first live, active and enabled camera tagged MainCamera, else the first such camera.</summary>
         public static Camera main
@@ -91,7 +88,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1;
         /// <summary>The state last started by Play.</summary>
         public string playing;
         public void Play(string stateName) { playing = stateName; }
