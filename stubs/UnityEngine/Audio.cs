@@ -25,7 +25,5 @@ namespace UnityEngine
             playing = true; lastPlayed = clip;
             playEnd = Engine.time + clip.length;
         }
-        public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip c, float volumeScale = 1) { if (c != null) lastPlayed = c; }
     }
 }
