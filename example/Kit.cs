@@ -49,7 +49,7 @@ namespace Host
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
-                var f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                var f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
                 if (f == null) continue;
                 if (value is Array a && f.FieldType.IsArray && a.GetType() != f.FieldType)
                 {

@@ -251,7 +251,7 @@ namespace Host
                 "banedSymbols", new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|', '.', '\t' });
         }
 
-        static (GameObject options, GameObject help, GameObject credits) OptionsHelpCredits(GameObject canvas, GameObject menu,
+        static void OptionsHelpCredits(GameObject canvas, GameObject menu,
             List<LocalizationModule> labels, LoaderBar loaderBar)
         {
             // Options.
@@ -327,7 +327,6 @@ namespace Host
                 "FullScrennImage", fullImage);
             Add<Authors>(credits, "gui_Option", option, "move", roll.transform, "speed", 100f, "maxPosition", 700f,
                 "startPosition", new Vector3(0, -500, 0));
-            return (options, help, credits);
         }
 
         // ---------- Map ----------

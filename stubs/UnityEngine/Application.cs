@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public static float deltaTime = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time => (float)Engine.time;
     }
 
     public enum SystemLanguage { English, French, German, Russian, Spanish, Italian, Unknown }
@@ -18,7 +17,6 @@ namespace UnityEngine
         public static string dataPath = "";
         public static string productName = "Nonogram";
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static bool isFocused = true;
         /// <summary>Sends OnApplicationQuit to every live behaviour; unless one calls CancelQuit, the game has quit.</summary>
         public static void Quit() => Engine.Quit();
         public static void CancelQuit() { Engine.quitCancelled = true; }
@@ -38,7 +36,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
         public TextAsset(string text) { this.text = text; }
         public override string ToString() => text;
     }
@@ -71,14 +68,11 @@ namespace UnityEngine
 
     public static class Cursor
     {
-        public static Texture2D texture;
-        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { texture = tex; }
+        public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { }
     }
 
     public static class GUI
     {
-        /// <summary>The text of the last Label drawn.</summary>
-        public static string lastLabel;
         static long labelFrame = -1;
         static readonly System.Collections.Generic.List<string> frameLabels = new System.Collections.Generic.List<string>();
         /// <summary>The labels drawn by the last frame's OnGUI (empty when it drew none).</summary>
@@ -88,7 +82,6 @@ namespace UnityEngine
         {
             if (labelFrame != Engine.frame) { frameLabels.Clear(); labelFrame = Engine.frame; }
             frameLabels.Add(text);
-            lastLabel = text;
         }
         public static bool Button(Rect position, string text) => false;
     }

@@ -12,21 +12,15 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop;
-        public bool mute;
         double playEnd = double.NegativeInfinity;
         bool playing;
-        /// <summary>The clip last started by Play or PlayOneShot.</summary>
-        public AudioClip lastPlayed;
 
-        public bool isPlaying => playing && (loop || Engine.time < playEnd);
+        public bool isPlaying => playing && Engine.time < playEnd;
         public void Play()
         {
             if (clip == null) return;
-            playing = true; lastPlayed = clip;
+            playing = true;
             playEnd = Engine.time + clip.length;
         }
-        public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip c, float volumeScale = 1) { if (c != null) lastPlayed = c; }
     }
 }

@@ -83,9 +83,7 @@ namespace UnityEngine
             HasQuit = false; quitCancelled = false;
             Time.deltaTime = FrameTime;
             Input.Reset(); Random.InitState(0);
-            Application.isFocused = true;
             Screen.width = 1366; Screen.height = 768; Screen.fullScreen = true;
-            Cursor.texture = null; GUI.lastLabel = null;
             SceneManager.Reset();
             LoadNow(firstScene, LoadSceneMode.Single, null);
         }
@@ -125,7 +123,6 @@ namespace UnityEngine
         /// <summary>Sets whether the game window has the focus and sends OnApplicationFocus to every live behaviour.</summary>
         public static void Focus(bool focused)
         {
-            Application.isFocused = focused;
             foreach (var mb in LiveBehaviours()) Call(mb, "OnApplicationFocus", focused);
         }
 
@@ -174,19 +171,6 @@ namespace UnityEngine
                 foreach (var c in g.components) if (!c.destroyed && t.IsInstanceOfType(c)) l.Add(c);
             }
             return l;
-        }
-
-        internal static GameObject FindByName(string name)
-        {
-            var parts = name.Trim('/').Split('/');
-            foreach (var g in LiveObjects())
-            {
-                if (!g.activeInHierarchy || g.name != parts[parts.Length - 1]) continue;
-                Transform t = g.tr; bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--) { t = t.parent; ok = !(t is null) && t.go.name == parts[i]; }
-                if (ok && (!name.StartsWith("/") || t.parent is null)) return g;
-            }
-            return null;
         }
 
         internal static void SetActive(GameObject go, bool value)
@@ -373,7 +357,7 @@ namespace UnityEngine
             {
                 var g = (GameObject)map[src];
                 g.tr.localPosition = src.tr.localPosition; g.tr.localRotation = src.tr.localRotation; g.tr.localScale = src.tr.localScale;
-                g.tr.sizeDelta = src.tr.sizeDelta; g.tr.anchorMin = src.tr.anchorMin; g.tr.anchorMax = src.tr.anchorMax; g.tr.pivot = src.tr.pivot;
+                g.tr.sizeDelta = src.tr.sizeDelta;
                 if (!ReferenceEquals(src, srcRoot)) { var p = (RectTransform)map[src.tr.parentField]; g.tr.parentField = p; p.children.Add(g.tr); }
             }
             foreach (var src in tree)

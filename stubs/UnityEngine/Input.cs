@@ -16,14 +16,10 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2,
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
-        public TouchPhase phase;
     }
 
     public static class Input
@@ -54,9 +50,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
-        public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetKeyDown(string name) => down.Contains(KeyFromName(name));
 
         // Unity's key names: "a", "1", "f1", "space", "return", "escape", "up", "[0]" (keypad), "enter" (keypad), "mouse 0".
@@ -99,6 +93,5 @@ namespace UnityEngine
 
         public static int touchCount => touchList.Length;
         public static Touch GetTouch(int i) => touchList[i];
-        public static Touch[] touches => (Touch[])touchList.Clone();
     }
 }

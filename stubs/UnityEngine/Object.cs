@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -15,7 +14,6 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName = "";
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
 
         public static bool operator ==(Object a, Object b)
         {
@@ -30,24 +28,14 @@ namespace UnityEngine
         internal Object ShallowCopy() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj) => Engine.ScheduleDestroy(obj, 0);
-        public static void Destroy(Object obj, float t) => Engine.ScheduleDestroy(obj, t);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj) => Engine.KeepOnLoad(obj);
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false, null, null);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, parent, true, position, rotation);
         public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, false, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, true, position, rotation);
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static T[] FindObjectsOfType<T>() where T : Object { var l = Engine.FindAll(typeof(T)); var a = new T[l.Count]; for (int i = 0; i < a.Length; i++) a[i] = (T)l[i]; return a; }
-        public static Object FindObjectOfType(Type t) { var l = Engine.FindAll(t); return l.Count > 0 ? l[0] : null; }
-        public static Object[] FindObjectsOfType(Type t) => Engine.FindAll(t).ToArray();
     }
 
     public sealed class GameObject : Object
@@ -65,31 +53,21 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) { this.name = name; Engine.CreateGameObject(this, false); }
-        public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
         internal GameObject(string name, bool template) { this.name = name; Engine.CreateGameObject(this, template); }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (tr.parent is null || tr.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => Engine.SetActive(this, value);
         public bool CompareTag(string t) => tag == t;
-        public Scene scene => new Scene(Engine.SceneOf(this));
         internal GameObject Root { get { Transform t = tr; while (!(t.parent is null)) t = t.parent; return t.gameObject; } }
         internal bool IsTemplate => Root.isTemplateRoot;
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type t) { foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); Collect(this, typeof(T), l, false, true); return l.ToArray(); }
-        public Component[] GetComponents(Type t) { var l = new List<Component>(); Collect(this, t, l, false, true); return l.ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, typeof(T), l, true, includeInactive); return l.Count > 0 ? l[0] : default; }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(this, typeof(T), l, true, includeInactive); return l.ToArray(); }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = tr; !(t is null); t = t.parent)
-                if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent(typeof(T)); if (!(c is null)) return (T)(object)c; }
-            return default;
-        }
         static void Collect<T>(GameObject go, Type t, List<T> into, bool deep, bool includeInactive)
         {
             if (!includeInactive && !go.activeInHierarchy) return;
@@ -101,12 +79,7 @@ namespace UnityEngine
         public Component AddComponent(Type t) => Engine.AddComponent(this, t);
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value, options, false);
-        public void SendMessage(string method, SendMessageOptions options) => Engine.SendMessage(this, method, null, options, false);
         public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, method, value, options, true);
-        public void BroadcastMessage(string method, SendMessageOptions options) => Engine.SendMessage(this, method, null, options, true);
-
-        /// <summary>The active live object with that name (or "parent/child" path).</summary>
-        public static GameObject Find(string name) => Engine.FindByName(name);
     }
 
     public class Component : Object
@@ -116,13 +89,7 @@ namespace UnityEngine
         public Transform transform => go?.tr;
         public override string name { get => go?.name; set => go.name = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type t) => go.GetComponent(t);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, options);
     }
 
     public class Behaviour : Component
@@ -141,16 +108,13 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null) => Engine.StartCoroutine(this, null, methodName, value);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentField;
         internal List<Transform> children = new List<Transform>();
@@ -161,7 +125,6 @@ namespace UnityEngine
         public Transform parent { get => parentField; set => SetParent(value, true); }
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
-        public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
         public Vector3 TransformPoint(Vector3 p)
         {
             for (var t = this; !(t is null); t = t.parentField) p = t.localPosition + t.localRotation * Vector3.Scale(t.localScale, p);
@@ -188,7 +151,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => parentField is null ? localScale : Vector3.Scale(parentField.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
@@ -196,7 +158,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
         public void Translate(Vector3 t, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(t) : t;
         public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 
@@ -207,9 +168,7 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
         /// <summary>With the anchors together at the pivot, the anchored position is the local position's x and y.</summary>
         public Vector2 anchoredPosition { get => new Vector2(localPosition.x, localPosition.y); set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
     }
 }

@@ -13,14 +13,10 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100;
         /// <summary>A sprite named after what it shows; the host gives scene sprites their names.</summary>
         public Sprite(string name) { this.name = name; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
-            new Sprite(texture?.name ?? "") { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+            new Sprite(texture?.name ?? "");
     }
 
     public class Renderer : Component
@@ -33,7 +29,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class MeshRenderer : Renderer { }
@@ -41,12 +36,10 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         /// <summary>The first live, active and enabled camera tagged MainCamera, else the first such camera.</summary>
         public static Camera main
@@ -86,38 +79,26 @@ namespace UnityEngine
         public RuntimeAnimatorController(string name) { this.name = name; }
     }
 
-    public struct AnimatorStateInfo { public float length; }
-
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1;
-        /// <summary>The state last started by Play.</summary>
-        public string playing;
-        public void Play(string stateName) { playing = stateName; }
+        public void Play(string stateName) { }
     }
 
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        /// <summary>Particles emitted so far.</summary>
-        public int emitted;
-        public void Emit(int count) { emitted += count; }
+        public void Emit(int count) { }
     }
 
     /// <summary>Loads a local "file:///" path at once: images as Texture2D sized from the file header, sounds as AudioClip.</summary>
     public class WWW : YieldInstruction
     {
-        public string url { get; }
-        public bool isDone => true;
-        public string error { get; }
         readonly string path;
         public WWW(string url)
         {
-            this.url = url;
             path = url.StartsWith("file:///") ? url.Substring(8) : url;
             if (!path.StartsWith("/") && url.StartsWith("file:///") && !File.Exists(path)) path = "/" + path;
-            if (!File.Exists(path)) error = "Couldn't open file " + path;
         }
 
         public Texture2D texture

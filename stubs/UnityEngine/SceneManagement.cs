@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
 
@@ -19,7 +18,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; }
         internal Scene(string name) { this.name = name; }
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -31,7 +29,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene(Engine.activeScene);
         /// <summary>Single mode: at the end of the frame every object not kept by DontDestroyOnLoad goes, then the scene is built.</summary>
         public static void LoadScene(string sceneName) => Engine.RequestLoad(sceneName, LoadSceneMode.Single, null);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.RequestLoad(sceneName, mode, null);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             var op = new AsyncOperation();
@@ -44,7 +41,5 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }

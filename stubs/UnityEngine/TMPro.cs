@@ -7,7 +7,6 @@ namespace TMPro
     {
         public string text = "";
         public Color32 faceColor = new Color32(255, 255, 255, 255);
-        public float fontSize = 36;
     }
 
     public class TextMeshProUGUI : TMP_Text { }

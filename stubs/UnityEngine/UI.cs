@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Image : Graphic
@@ -20,7 +19,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : Behaviour
@@ -34,19 +32,16 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue = 0, maxValue = 1;
         float v;
-        /// <summary>Kept within minValue..maxValue.</summary>
-        public float value { get => v; set => v = Mathf.Clamp(value, minValue, maxValue); }
+        /// <summary>Kept within 0..1.</summary>
+        public float value { get => v; set => v = Mathf.Clamp01(value); }
     }
 
     public class InputField : Selectable
     {
         public string text = "";
         public int caretPosition;
-        /// <summary>True once the field took the keyboard focus.</summary>
-        public bool isFocused { get; private set; }
-        public void ActivateInputField() { isFocused = true; }
+        public void ActivateInputField() { }
     }
 }
 
@@ -56,9 +51,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public InputButton button;
-        public Vector2 position, delta, pressPosition;
+        public Vector2 position;
         public GameObject pointerEnter, pointerPress;
     }
 
