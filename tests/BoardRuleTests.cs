@@ -10,7 +10,6 @@ public class BoardRuleTests
     const string FirstLevel = Map + "click GUI_Map_Buttons.Play\nwait 3\nkey Keypad0\nwait 3\n";   // the first dialogue ended by its key
     const string Level3 = Map + "key Keypad2\nwait 3\npointer up Pack_0\nclick GUI_Map_Buttons.LoadLevel 3\nwait 5\n"; // 15x10, first pack
     const string Pack1 = Map + "key Keypad2\nwait 3\nclick GUI_Map_Buttons.Play\nwait 5\n";   // pack 1 level 0 (Level_4), errors count
-    const string ToMap = "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\n";
     static string Cheats => Game.Data(cheats: true);
 
     static Line Line(string name) => (Line)Program.Find(name + "/Line");
@@ -76,7 +75,7 @@ public class BoardRuleTests
     [Fact]
     public void GriddleProgressComesBackFromTheMapAndRestartDeletesIt()
     {
-        Game.Play(Pack1 + "drag 0 X=2;Y=0 X=2;Y=0\ndrag 0 X=0;Y=0 X=0;Y=0\nwait 1\n" + ToMap + "wait 3", data: Cheats);
+        Game.Play(Pack1 + "drag 0 X=2;Y=0 X=2;Y=0\ndrag 0 X=0;Y=0 X=0;Y=0\nwait 1\n" + Game.ToMap + "wait 3", data: Cheats);
         string shown = Game.More("click GUI_Map_Buttons.Play\nwait 5\nboard");
         Assert.Contains("x.#.......  1* 1\n", shown);
         Assert.Equal(1, Griddle.gate.errors);

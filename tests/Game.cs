@@ -9,6 +9,11 @@ using UnityEngine;
 /// <summary>Runs the game through the start program, on a fresh save folder unless one is given.</summary>
 static class Game
 {
+    public const string Menu = "key Space\nkey Space\nwait 2\n";                                   // both splashes skipped, the loader brings up the menu
+    public const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n"; // the default name taken, then the map
+    /// <summary>From a Griddle level to the map through its pause menu.</summary>
+    public const string ToMap = "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\n";
+
     public static string Src => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../src"));
 
     public static string NewFolder()

@@ -1,11 +1,10 @@
 using System.Linq;
 using Xunit;
+using static Game;
 
 /// <summary>The jobs of the level scenes: playing on both boards, hints, pause and resume, mobile taps, tutorials, the mini game and the recipes room.</summary>
 public class LevelJobTests
 {
-    const string Menu = "key Space\nkey Space\nwait 2\n";
-    const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n";
     const string Level0 = Map + "click GUI_Map_Buttons.Play\nwait 3\nkey Keypad0\nwait 3\n"; // the first dialogue (ended by its key), then the level
     const string Closed = Level0 + "click Tutorial_Controller.fTutorialClose\n";
     const string Level4 = Map + "key Keypad2\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n"; // the cheat finishes pack 0; Play opens pack 1 level 0
@@ -113,7 +112,7 @@ public class LevelJobTests
             + "drag 0 X=6;Y=2 X=6;Y=9\ndrag 0 X=6;Y=0\ndrag 0 X=2;Y=3 X=5;Y=3\ndrag 0 X=7;Y=3\nwait 2\n" + Ok
             + "click Griddle_Button_Toltip.fToltipOne\nwait 1\n" + Ok + Ok + "click Griddle_Button_Toltip.fToltipLine\n" + Ok + Ok + Ok
             + "show TutorialUI\n" + Ok + "click Griddle_Button_Menu.ShowBuyHintsWindow False\n" // the shop it opened closed, then to the map
-            + "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\nwait 2\nshow");
+            + ToMap + "wait 2\nshow");
         Assert.Contains("Tutorial complete! You earned the Student trophy.", shown);
         Assert.Contains("Name \"Student\"", shown); // the map shows the trophy earned
     }

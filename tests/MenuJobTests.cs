@@ -1,13 +1,12 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>The jobs around the levels (start-up, profiles, options, menu, map, dialogues, trophies, cheats, sound), then their rules.</summary>
 public class MenuJobTests
 {
-    const string Menu = "key Space\nkey Space\nwait 2\n";              // both splashes skipped, the loader brings up the menu
     const string Named = Menu + "click GUI_Profiler.Create\n";          // the default name taken
-    const string Map = Named + "click GUI_MainMenu.Play\nwait 2\n";
     const string AddProfile = "click GUI_Profiler.EditProfile True\nclick GUI_Profiler.CreateShow True\nwait 1\n"; // the profiles window's Add
 
     [Fact]

@@ -1,12 +1,9 @@
 using Xunit;
+using static Game;
 
 /// <summary>The rules the jobs rest on: the save format, LVL's level, world, mini-game and dialogue rules, trophy counts; the world price check, the recipe pages' ends and the Tutorial buttons' level.</summary>
 public class RuleTests
 {
-    const string Menu = "key Space\nkey Space\nwait 2\n";
-    const string Map = Menu + "click GUI_Profiler.Create\nclick GUI_MainMenu.Play\nwait 2\n";
-    const string ToMap = "click Griddle_Button_Menu.ShowMenu True\nclick Griddle_Button_Menu.ShowToMapWindow True\nclick Griddle_Button_Menu.ToMap\nwait 2\n";
-
     [Fact]
     public void SaveTextRoundTripsThroughTheEncryption()
     {
@@ -122,10 +119,10 @@ public class RuleTests
     public void TutorialButtonsOpenTheFirstLevelAfterAnotherWasChosen()
     {
         string save = Game.NewFolder(), data = Game.Data(cheats: true);
-        Game.Play(Map + "key Keypad2\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap, save, data); // pack 1 level 0 played
+        Game.Play(Map + "key Keypad2\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap + "wait 2\n", save, data); // pack 1 level 0 played
         Game.More("click GUI_Map_Buttons.OpenTutorial\nwait 2");
         Assert.Equal("Levels/Pack_0/Level_0", LVL.gate.LevelWay);
-        Game.Play(Menu + "click GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap + "click GUI_Map_Buttons.Exit\nwait 1", save, data);
+        Game.Play(Menu + "click GUI_MainMenu.Play\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\n" + ToMap + "wait 2\nclick GUI_Map_Buttons.Exit\nwait 1", save, data);
         Assert.Equal("Levels/Pack_0/Level_4", LVL.gate.LevelWay);
         Game.More("click GUI_Option.EnableHelp True\nclick HelpController.GoTutorial\nwait 2");
         Assert.Equal("Levels/Pack_0/Level_0", LVL.gate.LevelWay);
