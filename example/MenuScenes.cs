@@ -413,13 +413,15 @@ namespace Host
             Button("OkButton", optionsWindow, labels, "common_btn_ok", Do<GUI_Option>("EnableOptions", false));
             // The map's options: volumes, full screen and cursor (no help or credits here).
             var mapOption = Obj("GUI_Option");
-            var mapSliders = new[] { Add<Slider>(Obj("MusicSlider", mapMusic)), Add<Slider>(Obj("SoundSlider", mapSound)) };
-            var mapToggles = new[] { Add<Toggle>(Obj("FullScreenToggle", mapFull)), Add<Toggle>(Obj("GameCursorToggle", mapCursor)) };
-            OptionCalls(mapSliders[0], mapSliders[1], mapToggles[0], mapToggles[1]);
+            var mapMusicSlider = Add<Slider>(Obj("MusicSlider", mapMusic));
+            var mapSoundSlider = Add<Slider>(Obj("SoundSlider", mapSound));
+            var mapFullToggle = Add<Toggle>(Obj("FullScreenToggle", mapFull));
+            var mapCursorToggle = Add<Toggle>(Obj("GameCursorToggle", mapCursor));
+            OptionCalls(mapMusicSlider, mapSoundSlider, mapFullToggle, mapCursorToggle);
             Add<GUI_Option>(mapOption, "optionsGameObject", optionsWindow,
                 "menuGameObject", Obj("Menu", mapOption, false), "helpGameObject", Obj("Help", mapOption, false),
                 "creditsGameObject", Obj("Credits", mapOption, false),
-                "MusicVolume", mapSliders[0], "SoundVolume", mapSliders[1], "SysCursor", mapToggles[1], "FullScreen", mapToggles[0],
+                "MusicVolume", mapMusicSlider, "SoundVolume", mapSoundSlider, "SysCursor", mapCursorToggle, "FullScreen", mapFullToggle,
                 "FullScrennImage", mapFullImage);
             var lockWorld = Window("LockWorldWindow", canvas);
             Label("Text", lockWorld, labels, "map_dlg_lock_world");
