@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal double resumeAt;
@@ -544,7 +543,7 @@ namespace UnityEngine
                     if (mb.destroyed || mb.started || !mb.onEnableCalled || !mb.enabledField || !mb.go.activeInHierarchy) continue;
                     mb.started = true;
                     var r = Call(mb, "Start");
-                    if (r is IEnumerator e) StartCoroutine(mb, e, null);
+                    if (r is IEnumerator e) StartCoroutine(mb, e);
                 }
             }
         }
@@ -625,23 +624,15 @@ namespace UnityEngine
 
         // ---------- coroutines ----------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName, object arg = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
-            if (routine == null && methodName != null)
-            {
-                var mi = FindMethod(mb.GetType(), methodName, arg == null ? 0 : 1);
-                if (mi == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-                if (!mb.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!"); return null; }
-                routine = Invoke(mb, mi, mi.GetParameters().Length == 0 ? null : new[] { arg }) as IEnumerator;
-                if (routine == null) return null;
-            }
             if (routine == null) throw new NullReferenceException("routine is null");
             if (mb.destroyed || !mb.go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = mb, root = routine, methodName = methodName };
+            var co = new Coroutine { owner = mb, root = routine };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);
