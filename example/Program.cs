@@ -112,7 +112,7 @@ namespace Host
             return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new HostError("no " + target);
         }
 
-        /// <summary>Presses the button on screen wired to TARGET.METHOD [ARG]: all of its calls run, as a press does.</summary>
+        /// <summary>Presses the button on screen wired to TARGET.METHOD [ARG], the one wired to that call alone if there is one: all of its calls run, as a press does.</summary>
         static void Click(string target, string arg)
         {
             int dot = target.LastIndexOf('.');
@@ -120,6 +120,7 @@ namespace Host
             var buttons = Engine.Live.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
                 .Where(b => b != null && Kit.Calls(b).Any(c => Wired(c, who, method, arg))).ToList();
             if (buttons.Count == 0) throw new HostError("click " + target + ": no button on screen is wired to it");
+            if (buttons.Any(b => Kit.Calls(b).Count == 1)) buttons = buttons.Where(b => Kit.Calls(b).Count == 1).ToList(); // the button that makes that call alone
             Press(buttons.FirstOrDefault(b => b.enabled && b.interactable)
                 ?? throw new HostError("click " + target + ": " + buttons[0].name + " is not interactable"), null);
         }

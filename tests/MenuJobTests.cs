@@ -36,9 +36,11 @@ public class MenuJobTests
     public void MusicVolumeIsSavedAndCreditsGoBackToTheMenuOnAKey()
     {
         string save = Game.NewFolder();
-        Game.Play(Named + "click GUI_Option.EnableOptions True\ntype GUI_Option.MusicVolume 0.2\nclick GUI_Option.EnableOptions False", save);
+        string shown = Game.Play(Named + "click GUI_Option.EnableOptions True\ntype GUI_Option.MusicVolume 0.2\nclick GUI_Option.EnableOptions False\nshow", save);
+        Assert.DoesNotContain("window: HelpWindow", shown); // the options' OK, not their Help
+        Assert.Contains("PlayButton", shown);
         Options.MusicVolume = 0.5f; // the next start must read it back from the profile
-        string shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableCredits True\nshow", save);
+        shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableCredits True\nshow", save);
         Assert.Contains("playing menu_theme_01 at 0.20", shown);
         Assert.Contains("window: CreditsWindow", shown);
         shown = Game.More("key Space\nshow");
@@ -162,11 +164,15 @@ public class MenuJobTests
     [Fact]
     public void LockedWorldsBuyButtonRefusesTheClickWithoutTheCoins()
     {
-        string shown = Game.Play(Map + "pointer up Pack_8\nshow LockWorldWindow\nclick GUI_Map_Buttons.UnlockWorld");
+        string shown = Game.Play(Map + "pointer up Pack_8\nshow LockWorldWindow\nclick GUI_Map_Buttons.UnlockWorld", data: Game.Data(cheats: true));
         Assert.Contains("BuyButton [btn_buy_disable]", shown);
         Assert.Contains("click GUI_Map_Buttons.UnlockWorld: BuyButton is not interactable", shown);
         Assert.Equal(0, LVL.gate.Money);
         Assert.False(LVL.gate.LevelOpen[8, 0]);
+        shown = Game.More("click GUI_Map_Buttons.HideLock\nkey Keypad1\npointer up Pack_16\nshow LockWorldWindow\nclick GUI_Map_Buttons.HideLock"); // world 3's Cancel
+        Assert.Contains("BuyButton [btn_buy]", shown);
+        Assert.Equal(50000, LVL.gate.Money);
+        Assert.False(LVL.gate.LevelOpen[16, 0]);
     }
 
     [Fact]
