@@ -120,7 +120,8 @@ namespace Host
             var buttons = Engine.Live.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
                 .Where(b => b != null && Kit.Calls(b).Any(c => Wired(c, who, method, arg))).ToList();
             if (buttons.Count == 0) throw new HostError("click " + target + ": no button on screen is wired to it");
-            if (buttons.Any(b => Kit.Calls(b).Count == 1)) buttons = buttons.Where(b => Kit.Calls(b).Count == 1).ToList(); // the button that makes that call alone
+            var alone = buttons.Where(b => Kit.Calls(b).Count == 1).ToList(); // the buttons that make that call alone
+            if (alone.Count > 0) buttons = alone;
             Press(buttons.FirstOrDefault(b => b.enabled && b.interactable)
                 ?? throw new HostError("click " + target + ": " + buttons[0].name + " is not interactable"), null);
         }
