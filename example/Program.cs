@@ -112,7 +112,7 @@ namespace Host
             return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new HostError("no " + target);
         }
 
-        /// <summary>Presses the button on screen wired to TARGET.METHOD [ARG], the one wired to that call alone if there is one: all of its calls run, as a press does.</summary>
+        /// <summary>Presses the button on screen wired to TARGET.METHOD [ARG], one in an open window before one behind it, then the one wired to that call alone if there is one: all of its calls run, as a press does.</summary>
         static void Click(string target, string arg)
         {
             int dot = target.LastIndexOf('.');
@@ -120,10 +120,20 @@ namespace Host
             var buttons = Engine.Live.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>())
                 .Where(b => b != null && Kit.Calls(b).Any(c => Wired(c, who, method, arg))).ToList();
             if (buttons.Count == 0) throw new HostError("click " + target + ": no button on screen is wired to it");
+            var inWindow = buttons.Where(InWindow).ToList(); // an open window covers the buttons behind it
+            if (inWindow.Count > 0) buttons = inWindow;
             var alone = buttons.Where(b => Kit.Calls(b).Count == 1).ToList(); // the buttons that make that call alone
             if (alone.Count > 0) buttons = alone;
             Press(buttons.FirstOrDefault(b => b.enabled && b.interactable)
                 ?? throw new HostError("click " + target + ": " + buttons[0].name + " is not interactable"), null);
+        }
+
+        /// <summary>Whether a button lies inside a window: an object holding the game's Window component, the button's or one above it.</summary>
+        static bool InWindow(Button b)
+        {
+            for (var t = b.transform; t != null; t = t.parent)
+                if (t.GetComponent<Window>() != null) return true;
+            return false;
         }
 
         /// <summary>Whether a wired call is TARGET.METHOD [ARG]; TARGET is the target's type, OBJECT/Type, or OBJECT/GameObject.</summary>

@@ -40,9 +40,10 @@ public class MenuJobTests
         Assert.DoesNotContain("window: HelpWindow", shown); // the options' OK, not their Help
         Assert.Contains("PlayButton", shown);
         Options.MusicVolume = 0.5f; // the next start must read it back from the profile
-        shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableCredits True\nshow", save);
+        shown = Game.Play(Menu + "show Audio_MainMusick\nclick GUI_Option.EnableOptions True\nclick GUI_Option.EnableCredits True\nshow", save);
         Assert.Contains("playing menu_theme_01 at 0.20", shown);
-        Assert.Contains("window: CreditsWindow", shown);
+        Assert.Contains("window: CreditsWindow", shown); // the options' Credits, not the menu's behind them
+        Assert.DoesNotContain("window: OptionsWindow", shown);
         shown = Game.More("key Space\nshow");
         Assert.DoesNotContain("window: CreditsWindow", shown);
         Assert.Contains("PlayButton", shown);
