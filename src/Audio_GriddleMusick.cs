@@ -14,6 +14,7 @@ public class Audio_GriddleMusick : MonoBehaviour
 		if (gate != null && gate.gameObject != null)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		gate = this;
 
@@ -50,7 +51,7 @@ public class Audio_GriddleMusick : MonoBehaviour
 	private void PlayRandomClip()
 	{
 		int value = Random.Range(0, Clips.Length);
-		if (MainTeme.clip != Clips[value])
+		if (MainTeme.clip != Clips[value] || Clips.Length == 1)
 		{
 			MainTeme.clip = Clips[value];
 			Invoke("PlayRandomClip", MainTeme.clip.length);

@@ -67,6 +67,6 @@ public class Griddle_ZoomerNumberDesk : MonoBehaviour {
 		VOVleft = null;
 		VOVup = null;
 		enabled = false;
-		if (hide && VOVleft != null && VOVup != null) GZNR.fShow();
+		if (hide) GZNR.fShow();
 	}
 }

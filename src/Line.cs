@@ -235,6 +235,7 @@ public class Line : MonoBehaviour {
                 return CanCheck;
             }
 
+            CanCheck = false;
             return false;
         }
 

@@ -88,7 +88,7 @@ public class LoaderBar : MonoBehaviour
 
         // The unload waits DESTROY_TIME after the bar reaches full, so the full bar stays visible
         // briefly.
-        if (currentFillAmount >= 1)
+        if (currentFillAmount >= 1 && !IsInvoking("DestroyAll"))
         {
             Invoke("DestroyAll", DESTROY_TIME);
         }

@@ -1,9 +1,9 @@
 /*
  * Shows splash images one at a time, fading each in, holding it about HIDE_TIME seconds and fading
  * it out, and then loads the loader scene. If a logo folder exists beside the game data, the
- * splash1 to splash3 png or jpg files in it replace the images and count is how many were found.
- * Otherwise count is defaultSplashes and the serialized images are used. Hide and Show schedule
- * each other through Invoke, and any key press skips ahead.
+ * splash1 to splash3 png or jpg files in it replace the first images in turn and count is how many
+ * were found. Otherwise, or when none is found, count is defaultSplashes and the serialized images
+ * are used. Hide and Show schedule each other through Invoke, and any key press skips ahead.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,14 +48,15 @@ public class Splasher : MonoBehaviour {
                 yield return www;
                 // The sprite covers the whole texture with a bottom-left pivot, and its rect is
                 // resized to the texture's pixel size.
-                splash[i].sprite = Sprite.Create(www.texture, 
+                splash[count].sprite = Sprite.Create(www.texture, 
                     new Rect(0.0f, 0.0f, www.texture.width, www.texture.height), 
                     new Vector2(0.0f, 0.0f), 10.0f);
-                splashRect[i].sizeDelta = new Vector2(www.texture.width, www.texture.height);
+                splashRect[count].sizeDelta = new Vector2(www.texture.width, www.texture.height);
 
                 count++;
             }
 
+            if (count == 0) count = defaultSplashes;
             splashTarget = new float[count];
             splashTarget[0] = 1;
 
@@ -90,8 +91,8 @@ public class Splasher : MonoBehaviour {
             splash[i].color = new Color(1, 1, 1, Mathf.MoveTowards(splash[i].color.a, splashTarget[i], Time.deltaTime));
         }
 
-        // A key press fades every splash out and moves to the next one at once; pressing during
-        // the last splash loads the loader scene.
+        // A key press fades every splash out and moves to the next one at once, in place of the
+        // scheduled Hide or Show; pressing during the last splash loads the loader scene.
         if (Input.anyKeyDown)
         {
             for (int i = 0; i < count; i++)
@@ -99,6 +100,7 @@ public class Splasher : MonoBehaviour {
                 splashTarget[i] = 0;
             }
 
+            CancelInvoke();
             Show();
         }
     }

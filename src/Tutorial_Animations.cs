@@ -19,6 +19,7 @@ public class Tutorial_Animations : MonoBehaviour {
 		int i = 0;
 		while (i < 10) {
 			fBlink();
+			i++;
 			yield return new WaitForSeconds(0.15f);
 		}
 	}

@@ -1,4 +1,6 @@
 using System.Linq;
+using Host;
+using UnityEngine;
 using Xunit;
 using static Game;
 
@@ -81,12 +83,17 @@ public class LevelJobTests
         Assert.True(Status.isMobile);
         int paint = shown.IndexOf(".....#....  2"), cross = shown.IndexOf(".....x....  2"), empty = shown.LastIndexOf("board 10x10\n..........  2");
         Assert.True(paint > 0 && cross > paint && empty > cross, shown);
+        Game.More("pointer down ZoomerLeft\nwait 1\npointer up ZoomerLeft\nwait 1"); // the number desk out and back: its borders show again
+        var borders = ((Component)Program.Find("Griddle_ZoomerNumberRenderer")).GetComponentsInChildren<SpriteRenderer>();
+        Assert.NotEmpty(borders);
+        Assert.All(borders, b => Assert.Equal(1, b.sortingOrder));
     }
 
     [Fact]
     public void CellsBoardPaintsCrossesClearsResumesAndFinishes()
     {
         string shown = Game.Play(Level0 + "drag 1 0_0 0_1 0_2 0_3 0_4\nwait 0.3\ndrag 1 0_0 0_1\nwait 0.3\nboard", board: "cells");
+        Assert.True(Audio_GriddleMusick.gate != null); // the dialogue's music kept, not the scene's second one that went
         Assert.Contains("..xxx.....  2\n", shown); // crossed, then the crossed ones cleared
         shown = Game.More("drag 0 0_5 0_6\nwait 1\nclick PauseMenuController.EnableToMapWindow True\nclick PauseMenuController.ToMap\nwait 2\nclick GUI_Map_Buttons.Play\nwait 3\nboard");
         Assert.Contains("xxxxx##xxx  2*\n", shown); // the row done and confirmed, kept over the map
@@ -99,7 +106,9 @@ public class LevelJobTests
     public void PcTutorialRunsFromItsFirstSlideToItsLastAndTheHintsTutorialGivesTheStudentTrophy()
     {
         const string Ok = "click Tutorial_Controller.fNextSlide\n";
-        string shown = Game.Play(Level0 + "click Tutorial_Controller.fTutorialStart\nshow TutorialUI\n" + Ok + Ok + Ok + Ok
+        string shown = Game.Play(Level0 + "click Tutorial_Controller.fTutorialStart\nshow TutorialUI\n" + Ok + "wait 3\n");
+        Assert.DoesNotContain("Cell [Paint]", Game.More("show")); // the second slide's cell blinks ten times, then stops
+        shown += Game.More(Ok + Ok + Ok
             + "drag 0 X=5;Y=0 X=5;Y=9\ndrag 0 X=6;Y=0 X=6;Y=1\ndrag 0 X=6;Y=3 X=6;Y=9\nwait 0.5\n" + Ok
             + "drag 0 X=1;Y=7 X=9;Y=7\nwait 0.5\ndrag 1 X=6;Y=2\nwait 0.5\ndrag 1 X=8;Y=4\nwait 0.5\n" + Ok
             + "mouse down 0 X=7;Y=0\nmouse down 0 X=7;Y=4\nmouse down 1 X=7;Y=4\nmouse up 0 X=7;Y=4\nmouse up 1 X=7;Y=4\nwait 0.5\n" // a line of five cancelled

@@ -17,6 +17,9 @@ public class MenuJobTests
         Assert.Contains("NameField [input \"Player\"]", shown);
         Assert.Contains("Audio_MainMusick playing menu_theme_01 at 0.50", shown);
         Assert.True(File.Exists(Path.Combine(Game.SaveFolder, "Save.save")));
+        string data = Game.Data();
+        Directory.CreateDirectory(Path.Combine(data, "../logo")); // a logo folder with no splash file: the game's own splashes
+        Assert.Contains("scene: MainMenu", Game.Play(Menu + "show", data: data));
     }
 
     [Fact]

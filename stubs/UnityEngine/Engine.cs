@@ -604,6 +604,7 @@ namespace UnityEngine
         }
 
         internal static void CancelInvokes(MonoBehaviour mb, string name) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
+        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Exists(i => ReferenceEquals(i.mb, mb) && i.name == name);
 
         static void RunInvokes()
         {
