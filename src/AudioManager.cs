@@ -26,7 +26,8 @@ public class AudioManager : MonoBehaviour
                 yield return www;
                 try
                 {
-                    soundsUse[i].clip = www.GetAudioClip();
+                    if (string.IsNullOrEmpty(www.error))
+                        soundsUse[i].clip = www.GetAudioClip();
                 }
                 catch
                 { }

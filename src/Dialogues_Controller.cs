@@ -46,6 +46,7 @@ public class Dialogues_Controller : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Keypad0))
 		{
 			Finish();
+			return;
 		}
 
 		if (Input.anyKeyDown && !lockScreen)

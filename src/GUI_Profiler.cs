@@ -155,7 +155,7 @@ public class GUI_Profiler : MonoBehaviour
     public void SetEditNameOkButtonState()
     {
         int index = EditNameField.text.IndexOfAny(banedSymbols);
-        if(index >=0 ) EditNameField.text = EditNameField.text.Remove(index);
+        if(index >=0 ) EditNameField.text = EditNameField.text.Remove(index, 1);
         if (ProfilerSystems.IsExsistProfile(EditNameField.text) || EditNameField.text.Length < 1)
         {
             buttonOk.OnDisable();

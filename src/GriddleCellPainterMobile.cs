@@ -107,7 +107,7 @@ public class GriddleCellPainterMobile : ICell
         griddleCell.typeCell = Griddle.gate.typePaint;
         Griddle.gate.paintedCells[griddleCell.X, griddleCell.Y] = Griddle.gate.typePaint;
 
-        if(griddleCell.MustPaint)
+        if(griddleCell.MustPaint && Griddle.gate.typePaint == Griddle.paint)
             fAddMoney();
 
         griddleCell.cell.color = new Color(1, 1, 1, 0);

@@ -74,8 +74,6 @@ public class HintObject : MovingObject {
             GameplayController.Instance.CheckLines();
             ProfilerLevelProgress.SaveProgress();
         }
-        yield return new WaitForSeconds(1f);
-
-        Destroy(gameObject);
+        Destroy(gameObject, 1f);
     }
 }

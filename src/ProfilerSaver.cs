@@ -11,8 +11,8 @@ public class ProfilerSaver : ProfilerData
 		SaveMiniGame();
 		SaveTrophies();
 		SaveLevels();
-		SaveFile();
 		SaveTutorial();
+		SaveFile();
 	}
 	
 	public static void SaveFile()

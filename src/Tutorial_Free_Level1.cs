@@ -75,7 +75,7 @@ public class Tutorial_Free_Level1 : MonoBehaviour
         }
         for (int num = 0; num < TS[TC.page].A.Length; num++)
         {
-            if (TS[TC.page].A[0].arrowPoints.Length < 2 && TS[TC.page].A[0].arrowPoints.Length > 0)
+            if (TS[TC.page].A[num].arrowPoints.Length < 2 && TS[TC.page].A[num].arrowPoints.Length > 0)
             {
                 TD.arrows[num].localPosition = TS[TC.page].A[num].arrowPoints[0];
             }

@@ -83,7 +83,7 @@ public class Tutorial_Prem_Level0 : MonoBehaviour {
 			TD.arrowsUI[i].anchoredPosition = Vector2.up * 2000;
 		}
 
-		for (int i = 0; i < TS[TC.page].A.Length && (TS[TC.page].A[0].arrowPoints.Length < 2 && TS[TC.page].A[0].arrowPoints.Length > 0); i++) {
+		for (int i = 0; i < TS[TC.page].A.Length && (TS[TC.page].A[i].arrowPoints.Length < 2 && TS[TC.page].A[i].arrowPoints.Length > 0); i++) {
 			TD.arrows[i].localPosition = TS[TC.page].A[i].arrowPoints[0];
 		}
 		if (TS[TC.page].A.Length > 0 && TS[TC.page].A[0].arrowUIPoints.Length > 0) {

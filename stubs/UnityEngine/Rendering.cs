@@ -110,6 +110,7 @@ namespace UnityEngine
             }
         }
 
+        public string error => File.Exists(path) ? null : "Couldn't open file " + path;
         public AudioClip GetAudioClip() => AudioClip.Create(Path.GetFileNameWithoutExtension(path), SoundLength(path));
 
         static (int, int) ImageSize(string p)
