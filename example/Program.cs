@@ -265,6 +265,7 @@ namespace Host
             if (s is Slider l) value = l.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
             if (s is Toggle t) value = t.isOn = bool.Parse(text);
             Press(s, value);
+            while (s is InputField e && e.text != (string)value) Press(s, value = e.text); // setting the text sends On Value Changed again
         }
 
         static string Show()

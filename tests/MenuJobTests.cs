@@ -139,7 +139,7 @@ public class MenuJobTests
         string shown = Game.Play(Menu + "type GUI_Profiler.EditNameField\nclick GUI_Profiler.Create\nshow EditNameWindow");
         Assert.Contains("click GUI_Profiler.Create: OkButton is not interactable", shown);
         Assert.Contains("OkButton [btn_ok_disable]", shown);
-        Game.More("type GUI_Profiler.EditNameField Anna/\nclick GUI_Profiler.Create\n" + AddProfile);
+        Game.More("type GUI_Profiler.EditNameField An/n:a\nclick GUI_Profiler.Create\n" + AddProfile);
         Assert.Equal("Anna", ProfilerData.selectProfile);
         shown = Game.More("type GUI_Profiler.EditNameField Anna\nclick GUI_Profiler.Create\nshow EditNameWindow");
         Assert.Contains("OkButton [btn_ok_disable]", shown);
