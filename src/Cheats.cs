@@ -197,12 +197,12 @@ public class Cheats : MonoBehaviour {
     /// </summary>
     public void FinishLevel()
     {
-        float j = 0;
+        float timeout = 0;
         for (int i = 0; i < Griddle.gate.girdSize[0]; i++)
         {
             for (int k = 0; k < Griddle.gate.girdSize[1]; k++)
             {
-                Griddle.gate.cellsScript[i, k].fLetsPaintToltip(j);
+                Griddle.gate.cellsScript[i, k].fLetsPaintToltip(timeout);
             }
         }
         GV.fValidate();

@@ -212,13 +212,13 @@ public class GUI_Map_Buttons : MonoBehaviour
 
         LVL.gate._selected = false;
 
-        int[] counter = LVL.gate.GetLevelMax(LVL.gate.VaneInWord*8, LVL.gate.VaneInWord * 8 + 8);
+        int[] lastOpen = LVL.gate.GetLevelMax(LVL.gate.VaneInWord*8, LVL.gate.VaneInWord * 8 + 8);
         
 
-        if(counter[0] < LVL.gate.PackCount)
+        if(lastOpen[0] < LVL.gate.PackCount)
         {
-            LVL.gate.PackSelect = counter[0];
-            LVL.gate.LevelSelect = counter[1];
+            LVL.gate.PackSelect = lastOpen[0];
+            LVL.gate.LevelSelect = lastOpen[1];
             LVL.gate.SetLevelWay(LVL.gate.LevelSelect);
 
         }
@@ -250,13 +250,13 @@ public class GUI_Map_Buttons : MonoBehaviour
         if (GMD.Options.activeInHierarchy)
             return;
 
-        int[] counter = LVL.gate.GetLevelMax(packSelectedForPlay, packSelectedForPlay+1);
+        int[] lastOpen = LVL.gate.GetLevelMax(packSelectedForPlay, packSelectedForPlay+1);
 
 
-        if (counter[0] < LVL.gate.PackCount)
+        if (lastOpen[0] < LVL.gate.PackCount)
         {
-            LVL.gate.PackSelect = counter[0];
-            LVL.gate.LevelSelect = counter[1];
+            LVL.gate.PackSelect = lastOpen[0];
+            LVL.gate.LevelSelect = lastOpen[1];
             LVL.gate.SetLevelWay(LVL.gate.LevelSelect);
 
         }

@@ -36,9 +36,9 @@ public class GUI_Map_LevelPack : MonoBehaviour, IPointerUpHandler
 				count += LVL.gate.LevelStars[Pack, i];
 			}
 			starsText.text = count + "/" + LVL.gate.LevelsInPack * LVL.StarsCount;
-			int[] p = LVL.gate.GetLevelMax();
+			int[] lastOpen = LVL.gate.GetLevelMax();
 
-			if (LVL.gate.NextPackAnim && p[0] == Pack && p[1] == 0)
+			if (LVL.gate.NextPackAnim && lastOpen[0] == Pack && lastOpen[1] == 0)
 			{
                 clip.Play(nameState);
 				LVL.gate.NextPackAnim = false;

@@ -47,10 +47,10 @@ public class GriddleAnimationStart : MonoBehaviour
         vNumbers = new ValueOfColor[GA.griddleNumbers.Count];
         for (int i = 0; i < GA.griddleNumbers.Count; i++)
         {
-            Color target = GA.griddleNumbers[i].color;
-            target = new Color(target.r, target.g, target.b, 0f);
-            vNumbers[i] = new ValueOfColor(target, GA.griddleNumbers[i].color, GA.startAnimationTime);
-            GA.griddleNumbers[i].color = target;
+            Color transparent = GA.griddleNumbers[i].color;
+            transparent = new Color(transparent.r, transparent.g, transparent.b, 0f);
+            vNumbers[i] = new ValueOfColor(transparent, GA.griddleNumbers[i].color, GA.startAnimationTime);
+            GA.griddleNumbers[i].color = transparent;
         }
     }
     private void fPrepareCells()

@@ -130,11 +130,11 @@ public class GriddleCellController : MonoBehaviour
         }
     }
 
-    void fEndPoint(int num)
+    void fEndPoint(int count)
     {
         Griddle.gate.cellsScript[index[0], index[1]].numberMesh.enabled = true;
-        Griddle.gate.cellsScript[index[0], index[1]].number.text = num + string.Empty;
-        Tutorial_Static.selectedCell = num;
+        Griddle.gate.cellsScript[index[0], index[1]].number.text = count + string.Empty;
+        Tutorial_Static.selectedCell = count;
 
         if (!Griddle.gate.isTypeCross)
             fPaint(0);
@@ -182,8 +182,8 @@ public class GriddleCellController : MonoBehaviour
             return false;
         }
 
-        int[] i = new int[2];
-        i[x] = Griddle.gate.startPoint[x];
+        int[] cellIndex = new int[2];
+        cellIndex[x] = Griddle.gate.startPoint[x];
 
         int increment;
         if (Griddle.gate.endPoint[y] - Griddle.gate.startPoint[y] > 0)
@@ -197,13 +197,13 @@ public class GriddleCellController : MonoBehaviour
 
         for (int j = Griddle.gate.startPoint[y]; j != Griddle.gate.endPoint[y] + increment; j += increment)
         {
-            i[y] = j;
+            cellIndex[y] = j;
 
-            if (Griddle.gate.cellsScript[i[0], i[1]].typeCell == 0)
+            if (Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].typeCell == 0)
                 if (
-                    ( !Griddle.gate.isTypeCross && !Griddle.gate.cellsScript[i[0], i[1]].MustPaint ) ||
-                    ( Griddle.gate.isTypeCross && Griddle.gate.cellsScript[i[0], i[1]].MustPaint ) ||
-                    (Tutorial_Static.enable && !Tutorial_Static.okAvaliable[i[0], i[1]] && !Tutorial_Static.crossAvaliable[i[0], i[1]])
+                    ( !Griddle.gate.isTypeCross && !Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].MustPaint ) ||
+                    ( Griddle.gate.isTypeCross && Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].MustPaint ) ||
+                    (Tutorial_Static.enable && !Tutorial_Static.okAvaliable[cellIndex[0], cellIndex[1]] && !Tutorial_Static.crossAvaliable[cellIndex[0], cellIndex[1]])
                     )
                 {
                     GD.StartCoroutine(GD.fErr());

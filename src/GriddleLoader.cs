@@ -104,21 +104,21 @@ public class GriddleLoader : MonoBehaviour {
 				{
 					Griddle.gate.controlCellsCount++;
 				}
-				int val = Convert.ToInt32(doc.SelectSingleNode("gLevel/UnColor_False/x" + i + "y" + j).InnerText);
+				int argb = Convert.ToInt32(doc.SelectSingleNode("gLevel/UnColor_False/x" + i + "y" + j).InnerText);
 
-				long valInt = val & 0xFFFFFFFFL;
+				long unsignedArgb = argb & 0xFFFFFFFFL;
 
-				Griddle.gate.coloredCells[i, j] = fGetColor(valInt);
+				Griddle.gate.coloredCells[i, j] = fGetColor(unsignedArgb);
 			}
 		}
 	}
 
-	UnityEngine.Color32 fGetColor(long Value)
+	UnityEngine.Color32 fGetColor(long argb)
 	{
-		return new Color32((byte) ((Value >> ARGBRedShift) & 0xFF), 
-		                   (byte) ((Value >> ARGBGreenShift) & 0xFF), 
-		                   (byte) ((Value >> ARGBBlueShift) & 0xFF),
-		                   (byte) ((Value >> ARGBAlphaShift) & 0xFF));
+		return new Color32((byte) ((argb >> ARGBRedShift) & 0xFF), 
+		                   (byte) ((argb >> ARGBGreenShift) & 0xFF), 
+		                   (byte) ((argb >> ARGBBlueShift) & 0xFF),
+		                   (byte) ((argb >> ARGBAlphaShift) & 0xFF));
 	}
 	
 	private void fPrepareNumbers(){

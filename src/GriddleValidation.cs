@@ -57,30 +57,30 @@ public class GriddleValidationMobile : IValidation
 
     public void fValidate()
     {
-        for(int red = 0;red<2;red++)
+        for(int axis = 0;axis<2;axis++)
         {
             int[] counter = new int[2];
-            while (counter[0 + red] < Griddle.gate.girdSize[0 + red])
+            while (counter[0 + axis] < Griddle.gate.girdSize[0 + axis])
             {
-                int green = 1 - red;
-                int[] returns = new int[Griddle.gate.girdSize[green]];
-                counter[green] = 0;
+                int otherAxis = 1 - axis;
+                int[] returns = new int[Griddle.gate.girdSize[otherAxis]];
+                counter[otherAxis] = 0;
                 int count = 0;
-                while (counter[green] < Griddle.gate.girdSize[green])
+                while (counter[otherAxis] < Griddle.gate.girdSize[otherAxis])
                 {
                     if (Griddle.gate.paintedCells[counter[0], counter[1]] == Griddle.paint) returns[count]++;
                     else
                     {
                         if (Griddle.gate.paintedCells[counter[0], counter[1]] != Griddle.paint)
                         {
-                            count = counter[green] + 1;
+                            count = counter[otherAxis] + 1;
                         }
                     }
-                    counter[green]++;
+                    counter[otherAxis]++;
                 }
 
-                first = red;
-                second = counter[0 + red];
+                first = axis;
+                second = counter[0 + axis];
                 numbers = returns;
 
                 lastCheckedIndex = 0;
@@ -98,10 +98,10 @@ public class GriddleValidationMobile : IValidation
                 if (!error)
                 {
                     // paint
-                    counter[green] = 0;
-                    while (counter[green] < Griddle.gate.girdSize[green])
+                    counter[otherAxis] = 0;
+                    while (counter[otherAxis] < Griddle.gate.girdSize[otherAxis])
                     {
-                        blockNumber = counter[green];
+                        blockNumber = counter[otherAxis];
                         if (fValueCorrect())
                         {
                             if (fCanPaint())
@@ -114,26 +114,26 @@ public class GriddleValidationMobile : IValidation
                                 break;
                             }
                         }
-                        counter[green]++;
+                        counter[otherAxis]++;
                     }
                 }
 
                 if (error)
                 {
                     // clear paint
-                    counter[green] = 0;
-                    while (counter[green] < Griddle.gate.girdSize[green])
+                    counter[otherAxis] = 0;
+                    while (counter[otherAxis] < Griddle.gate.girdSize[otherAxis])
                     {
-                        blockNumber = counter[green];
+                        blockNumber = counter[otherAxis];
                         if (fValueCorrect())
                         {
                             fNotPaint();                           
                         }
-                        counter[green]++;
+                        counter[otherAxis]++;
                     }
 
                 }
-                counter[0 + red]++;
+                counter[0 + axis]++;
             }
         }
         fFinish();

@@ -184,10 +184,10 @@ public class Griddle_Button_Menu : MonoBehaviour
 
     public void SwitchPaintType ()
     {
-        bool flag = Griddle.gate.paintType[0] == 0;
+        bool paintOnLeftButton = Griddle.gate.paintType[0] == 0;
 
-        Griddle.gate.paintType[0] = flag ? 1 : 0;
-        Griddle.gate.paintType[1] = flag ? 0 : 1;
+        Griddle.gate.paintType[0] = paintOnLeftButton ? 1 : 0;
+        Griddle.gate.paintType[1] = paintOnLeftButton ? 0 : 1;
     }
 
     public void HintsCount ()

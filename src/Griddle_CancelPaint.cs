@@ -68,7 +68,7 @@ public class Griddle_CancelPaint : MonoBehaviour {
         }
     }
 
-    private Color fGetTransparent(Color obj, float a) {
-        return new Color(obj.r, obj.g, obj.b, a);
+    private Color fGetTransparent(Color color, float a) {
+        return new Color(color.r, color.g, color.b, a);
     }
 }

@@ -51,13 +51,13 @@ public class LVL
     {
         get
         {
-            int num = 0;
+            int worlds = 0;
             for (int i = 0; i < PackCount; i+=PacksInWorld)
             {
                 if (LevelOpen[i, 0])
-                    num++;
+                    worlds++;
             }
-            return num;
+            return worlds;
         }
     }
 
@@ -75,8 +75,7 @@ public class LVL
 	{
 		get
 		{
-			int[] max = new int[] { PackCount, 0};
-			return max;
+			return new int[] { PackCount, 0};
 		}
 	}
 	public int CurrentMiniGame
@@ -99,13 +98,13 @@ public class LVL
 
 		get
 		{
-			int num = 0;
+			int won = 0;
 			for (int i = 0; i < MiniGame.Length; i++) 
 			{
 				if (MiniGame[i])
-					num++;
+					won++;
 			}
-			return num;
+			return won;
 		}
 	}
 	public static bool hasReceiptsShowed = false;
@@ -122,15 +121,15 @@ public class LVL
     }
     public int GetAllStars()
     {
-        int num = 0;
+        int stars = 0;
         for (int i = 0; i < PackCount; i++)
         {
             for (int k = 0; k < LevelsInPack; k++)
             {
-                num += LevelStars[i, k];
+                stars += LevelStars[i, k];
             }
         }
-        return num;
+        return stars;
     }
     public void SetAnim()
     {
@@ -152,15 +151,15 @@ public class LVL
 
     public int GetAllStars(int min, int max)
     {
-        int num = 0;
+        int stars = 0;
         for (int i = min; i < max; i++)
         {
             for (int k = 0; k < LevelsInPack; k++)
             {
-                num += LevelStars[i, k];
+                stars += LevelStars[i, k];
             }
         }
-        return num;
+        return stars;
     }
 
     public void NextLevel(int pack, int lvl)
@@ -195,39 +194,38 @@ public class LVL
     public int[] GetLevelMax()
     {
         int[] max = new int[] { PackCount, 0};      
-        bool b = false;
+        bool partlyOpen = false;
         int[] ex = new int[] { PackCount, 0 };
         for (int i = 0; i < PackCount; i++)
         {
             int k = 0;
-            int num = 0;        
+            int openLevels = 0;        
             for (; k < LevelsInPack; k++)
             {
                 if (LevelOpen[i, k] == true)
                 {
                     max[0] = i;
                     max[1] = k;
-                    num++;              
+                    openLevels++;              
                     LastPackOpen = i;
                 }
                else
                 {
-                    if (num < 4 && num > 0)
+                    if (openLevels < 4 && openLevels > 0)
                     {
                         ex[0] = i;
                         ex[1] = k - 1;
-                        b = true;
+                        partlyOpen = true;
                         LastPackOpen = i;                       
                         if(i != 7 && i != 15 && i != 23 && i != 31 && i != 39)
                         {
-                            max = ex;
-                            return max;
+                            return ex;
                         }
                     }
                 }
             }          
         }
-        if (b) max = ex;
+        if (partlyOpen) max = ex;
         return max;
     }
 

@@ -26,8 +26,8 @@ public class LoaderBar : MonoBehaviour
     /// <summary>
     /// Indices into dots and sprites; SetText wraps each back to zero before using it.
     /// </summary>
-    private int setText = 0;
-    private int setLoading = 0;
+    private int dotIndex = 0;
+    private int spriteIndex = 0;
 
     private const float HALF_LOAD = 0.5f;
     private const float DESTROY_TIME = 0.25f;
@@ -100,17 +100,17 @@ public class LoaderBar : MonoBehaviour
     /// </summary>
     private void SetText()
     {
-        if (setText >= dots.Length)
+        if (dotIndex >= dots.Length)
         {
-            setText = 0;
+            dotIndex = 0;
         }
-        if (setLoading >= sprites.Length)
+        if (spriteIndex >= sprites.Length)
         {
-            setLoading = 0;
+            spriteIndex = 0;
         }
 
-        loaderText.text = dots[setText++];
-        bar.sprite = sprites[setLoading++];
+        loaderText.text = dots[dotIndex++];
+        bar.sprite = sprites[spriteIndex++];
     }
 
     private void DestroyAll()

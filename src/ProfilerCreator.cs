@@ -10,8 +10,8 @@ public class ProfilerCreator : ProfilerData
         selectProfile = name;
         XmlElement node = (XmlElement)headerDoc.FirstChild;
         node.SetAttribute(selectPlayer_AttributeName, name);
-        XmlNode p = headerDoc.CreateElement(player_FileName + headerDoc.FirstChild.ChildNodes.Count);//Name of file
-        headerDoc.FirstChild.AppendChild(p).InnerText = name;// Uniq name of player
+        XmlNode playerNode = headerDoc.CreateElement(player_FileName + headerDoc.FirstChild.ChildNodes.Count);//Name of file
+        headerDoc.FirstChild.AppendChild(playerNode).InnerText = name;// Uniq name of player
         playerDoc = new XmlDocument();
         #region PLAYER FILE
         #region PLAYER_TAG

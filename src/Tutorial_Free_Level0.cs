@@ -89,23 +89,23 @@ public class Tutorial_Free_Level0 : MonoBehaviour
                 }
             }
         }
-        for (int l = 0; l < TD.hiders.Length; l++)
+        for (int i = 0; i < TD.hiders.Length; i++)
         {
-            TD.hiders[l].SetActive(!TS[TC.page].offHider[l]);
+            TD.hiders[i].SetActive(!TS[TC.page].offHider[i]);
         }
-        for (int m = 0; m < TD.arrows.Length; m++)
+        for (int i = 0; i < TD.arrows.Length; i++)
         {
-            TD.arrows[m].localPosition = Vector3.up * 20f;
+            TD.arrows[i].localPosition = Vector3.up * 20f;
         }
-        for (int n = 0; n < TD.arrowsUI.Length; n++)
+        for (int i = 0; i < TD.arrowsUI.Length; i++)
         {
-            TD.arrowsUI[n].anchoredPosition = Vector2.up * 2000f;
+            TD.arrowsUI[i].anchoredPosition = Vector2.up * 2000f;
         }
-        for (int num = 0; num < TS[TC.page].A.Length; num++)
+        for (int i = 0; i < TS[TC.page].A.Length; i++)
         {
-            if (TS[TC.page].A[num].arrowPoints.Length < 2 && TS[TC.page].A[num].arrowPoints.Length > 0)
+            if (TS[TC.page].A[i].arrowPoints.Length < 2 && TS[TC.page].A[i].arrowPoints.Length > 0)
             {
-                TD.arrows[num].localPosition = TS[TC.page].A[num].arrowPoints[0];
+                TD.arrows[i].localPosition = TS[TC.page].A[i].arrowPoints[0];
             }
         }
         if (TS[TC.page].A.Length > 0 && TS[TC.page].A[0].arrowUIPoints.Length > 0)
@@ -116,11 +116,11 @@ public class Tutorial_Free_Level0 : MonoBehaviour
         TD.text.text = Localizator.GetText(TS[TC.page].textKey);
         TD.ok.SetActive(TS[TC.page].okButton);
         Tutorial_Static.paintedPoints = 0;
-        for (int num2 = 0; num2 < 10; num2++)
+        for (int i = 0; i < 10; i++)
         {
-            for (int num3 = 0; num3 < 10; num3++)
+            for (int j = 0; j < 10; j++)
             {
-                Griddle.gate.cellsScript[num2, num3].fResetBoard();
+                Griddle.gate.cellsScript[i, j].fResetBoard();
             }
         }
         TA.StartCoroutine(TA.fBlinkBoard(array));
@@ -137,28 +137,28 @@ public class Tutorial_Free_Level0 : MonoBehaviour
             }
             case 2:
             {
-                Vector3[] array2 = new Vector3[TS[TC.page].A.Length];
-                Vector3[] array3 = new Vector3[TS[TC.page].A.Length];
-                for (int num4 = 0; num4 < array2.Length; num4++)
+                Vector3[] minT = new Vector3[TS[TC.page].A.Length];
+                Vector3[] maxT = new Vector3[TS[TC.page].A.Length];
+                for (int i = 0; i < minT.Length; i++)
                 {
-                    array2[num4] = TS[TC.page].A[num4].arrowPoints[0];
+                    minT[i] = TS[TC.page].A[i].arrowPoints[0];
                 }
-                for (int num5 = 0; num5 < array3.Length; num5++)
+                for (int i = 0; i < maxT.Length; i++)
                 {
-                    array3[num5] = TS[TC.page].A[num5].arrowPoints[1];
+                    maxT[i] = TS[TC.page].A[i].arrowPoints[1];
                 }
-                TA.StartCoroutine(TA.fArrowAnim(TD.arrows, array2, array3));
+                TA.StartCoroutine(TA.fArrowAnim(TD.arrows, minT, maxT));
                 break;
             }
             case 3:
             {
-                for (int num6 = 0; num6 < 10; num6++)
+                for (int i = 0; i < 10; i++)
                 {
-                    for (int num7 = 0; num7 < 10; num7++)
+                    for (int j = 0; j < 10; j++)
                     {
-                        Griddle.gate.cellsScript[num6, num7].StopAllCoroutines();
-                        Griddle.gate.cellsScript[num6, num7].cell.color = Color.white;
-                        Griddle.gate.cellsScript[num6, num7].fResetSprites();
+                        Griddle.gate.cellsScript[i, j].StopAllCoroutines();
+                        Griddle.gate.cellsScript[i, j].cell.color = Color.white;
+                        Griddle.gate.cellsScript[i, j].fResetSprites();
                     }
                 }
                 TD.arrows[0].localPosition += new Vector3(0f, -0.15f, 0f);
@@ -171,10 +171,10 @@ public class Tutorial_Free_Level0 : MonoBehaviour
             }
             case 5:
             {
-                for (int num8 = 0; num8 < 10; num8++)
+                for (int i = 0; i < 10; i++)
                 {
-                    Griddle.gate.cellsScript[5, num8].StopAllCoroutines();
-                    Griddle.gate.cellsScript[5, num8].fResetSprites();
+                    Griddle.gate.cellsScript[5, i].StopAllCoroutines();
+                    Griddle.gate.cellsScript[5, i].fResetSprites();
                 }
                 TD.arrows[0].localPosition += new Vector3(0f, -0.15f, 0f);
                 break;
@@ -252,17 +252,17 @@ public class Tutorial_Free_Level0 : MonoBehaviour
             }
             case 19:
             {
-                Vector3[] array4 = new Vector3[TS[TC.page].A.Length];
-                Vector3[] array5 = new Vector3[TS[TC.page].A.Length];
-                for (int num9 = 0; num9 < array4.Length; num9++)
+                Vector3[] minT = new Vector3[TS[TC.page].A.Length];
+                Vector3[] maxT = new Vector3[TS[TC.page].A.Length];
+                for (int i = 0; i < minT.Length; i++)
                 {
-                    array4[num9] = TS[TC.page].A[num9].arrowPoints[0];
+                    minT[i] = TS[TC.page].A[i].arrowPoints[0];
                 }
-                for (int num10 = 0; num10 < array5.Length; num10++)
+                for (int i = 0; i < maxT.Length; i++)
                 {
-                    array5[num10] = TS[TC.page].A[num10].arrowPoints[1];
+                    maxT[i] = TS[TC.page].A[i].arrowPoints[1];
                 }
-                TA.StartCoroutine(TA.fArrowAnim(TD.arrows, array4, array5));
+                TA.StartCoroutine(TA.fArrowAnim(TD.arrows, minT, maxT));
                 break;
             }
             case 20:

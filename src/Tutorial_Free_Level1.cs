@@ -61,23 +61,23 @@ public class Tutorial_Free_Level1 : MonoBehaviour
                 }
             }
         }
-        for (int l = 0; l < TD.hiders.Length; l++)
+        for (int i = 0; i < TD.hiders.Length; i++)
         {
-            TD.hiders[l].SetActive(!TS[TC.page].offHider[l]);
+            TD.hiders[i].SetActive(!TS[TC.page].offHider[i]);
         }
-        for (int m = 0; m < TD.arrows.Length; m++)
+        for (int i = 0; i < TD.arrows.Length; i++)
         {
-            TD.arrows[m].localPosition = Vector3.up * 20f;
+            TD.arrows[i].localPosition = Vector3.up * 20f;
         }
-        for (int n = 0; n < TD.arrowsUI.Length; n++)
+        for (int i = 0; i < TD.arrowsUI.Length; i++)
         {
-            TD.arrowsUI[n].anchoredPosition = Vector2.up * 2000f;
+            TD.arrowsUI[i].anchoredPosition = Vector2.up * 2000f;
         }
-        for (int num = 0; num < TS[TC.page].A.Length; num++)
+        for (int i = 0; i < TS[TC.page].A.Length; i++)
         {
-            if (TS[TC.page].A[num].arrowPoints.Length < 2 && TS[TC.page].A[num].arrowPoints.Length > 0)
+            if (TS[TC.page].A[i].arrowPoints.Length < 2 && TS[TC.page].A[i].arrowPoints.Length > 0)
             {
-                TD.arrows[num].localPosition = TS[TC.page].A[num].arrowPoints[0];
+                TD.arrows[i].localPosition = TS[TC.page].A[i].arrowPoints[0];
             }
         }
         if (TS[TC.page].A.Length > 0 && TS[TC.page].A[0].arrowUIPoints.Length > 0)
@@ -92,11 +92,11 @@ public class Tutorial_Free_Level1 : MonoBehaviour
         TD.text.text = Localizator.GetText(TS[TC.page].textKey);
         TD.ok.SetActive(TS[TC.page].okButton);
         Tutorial_Static.paintedPoints = 0;
-        for (int num2 = 0; num2 < 10; num2++)
+        for (int i = 0; i < 10; i++)
         {
-            for (int num3 = 0; num3 < 10; num3++)
+            for (int j = 0; j < 10; j++)
             {
-                Griddle.gate.cellsScript[num2, num3].fResetBoard();
+                Griddle.gate.cellsScript[i, j].fResetBoard();
             }
         }
         TA.StartCoroutine(TA.fBlinkBoard(array));
