@@ -67,7 +67,7 @@ public class GameplayController : MonoBehaviour
             Cells[i] = new Cell[ColomnsCount];
             for (int j = 0; j < ColomnsCount; j++)
             {
-                GameObject temp = Instantiate(cellPrefab) as GameObject;
+                GameObject temp = Instantiate(cellPrefab);
                 temp.name = i + "_" + j;
                 temp.transform.SetParent(GridMainObject.transform, false);
                 temp.transform.localPosition = new Vector3(CellSize.x * j + BorderSize.x * (j / Const.ROWS_IN_DESK),
@@ -146,7 +146,7 @@ public class GameplayController : MonoBehaviour
             }
             else if (run != 0 || (i == count && line.Numbers.Count == 0))
             {
-                GameObject temp = Instantiate(numberPrefab) as GameObject;
+                GameObject temp = Instantiate(numberPrefab);
                 temp.transform.SetParent(lineObject.transform, false);
                 Number number = temp.GetComponent<Number>();
                 number.CurrentValue = run;

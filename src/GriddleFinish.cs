@@ -60,8 +60,7 @@ public class GriddleFinish : MonoBehaviour {
 	}
 	
 	private void fPrepareScaler(){
-		var to = Griddle.gate.girdScale;
-		vScaler = new ValueOfVector3 (board.localScale, to, GA.finishColorAnimationTime);
+		vScaler = new ValueOfVector3 (board.localScale, Griddle.gate.girdScale, GA.finishColorAnimationTime);
 	}
 	
 	private void fStartScale(){

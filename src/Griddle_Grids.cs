@@ -63,7 +63,7 @@ public class GriddleSpawnBoard : MonoBehaviour {
         for (int i = 0; i < Griddle.gate.sectorCount[0]; ++i) {
             for (int j = 0; j < Griddle.gate.sectorCount[1]; ++j) {
                 GameObject temp;
-                temp = Instantiate(descPrefab) as GameObject;
+                temp = Instantiate(descPrefab);
                 temp.transform.SetParent(descsParent);
                 temp.transform.localPosition = new Vector3(descStep.x * i, descStep.y * j);
 
@@ -76,7 +76,7 @@ public class GriddleSpawnBoard : MonoBehaviour {
         for (int i = 0; i < Griddle.gate.girdSize[0]; ++i) {
             for (int j = 0; j < Griddle.gate.girdSize[1]; ++j) {
                 GameObject temp;
-                temp = Instantiate(cellPrefab) as GameObject;
+                temp = Instantiate(cellPrefab);
                 temp.name = "X=" + i + "; Y=" + j;
                 temp.transform.SetParent(cellsParent);
                 temp.transform.localPosition = new Vector3(cellStep.x * i + boardMargin * (i / Const.ROWS_IN_DESK), cellStep.y * j + -(boardMargin * (j / Const.ROWS_IN_DESK)));
@@ -170,7 +170,7 @@ public class GriddleSpawnNumbers : MonoBehaviour {
 
     private void fCreateNumber(Transform parent, Vector3 pos, string s, int X, int i, int j) {
         GameObject temp;
-        temp = Instantiate(prefab) as GameObject;
+        temp = Instantiate(prefab);
         temp.transform.SetParent(parent);
         temp.transform.localPosition = pos;
         TextMeshPro textmesh = temp.GetComponent<TextMeshPro>();
@@ -253,7 +253,7 @@ public class GriddleSpawnProops : MonoBehaviour {
                     continue;
                 }
 
-                GameObject temp = Instantiate(proop[j].prefab) as GameObject;
+                GameObject temp = Instantiate(proop[j].prefab);
                 temp.transform.SetParent(parents[parent]);
                 temp.transform.localPosition = new Vector3(Griddle.gate.girdLength.x * proop[j].anchor.x + proop[j].margin.x + proop[j].step.x * i, Griddle.gate.girdLength.y * proop[j].anchor.y + proop[j].margin.y + proop[j].step.y * i);
 

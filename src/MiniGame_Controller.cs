@@ -83,7 +83,7 @@ public class MiniGame_Controller : MonoBehaviour
         {
             for (int j = 0; j < 2; j++)
             {
-                tempGameObject = Instantiate(CardPrefab[i], GetVector(), Quaternion.Euler(0, 0, 0)) as GameObject;
+                tempGameObject = Instantiate(CardPrefab[i], GetVector(), Quaternion.Euler(0, 0, 0));
                 tempGameObject.transform.parent = transform;
                 Count++;
             }

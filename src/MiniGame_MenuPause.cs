@@ -42,8 +42,7 @@ public class MiniGame_MenuPause : MonoBehaviour
         menu.SetActive(show);
 
         //на паузу только после нажатия на кнопку паузы, возбновление после закрытия меню 
-        bool result = AnyWindowActive()? true : show;
-        Status.onPause = result;
+        Status.onPause = AnyWindowActive()? true : show;
     }
 
     private bool AnyWindowActive()

@@ -29,7 +29,7 @@ public class ProfilerLevelProgress : ProfilerData
 			element.SetAttribute(ProfilerConstants.progress_Time_AttributeName, Griddle.gate.playTime + string.Empty);
 			for (int i = 0; i < Griddle.gate.girdSize[0]; i++)
 			{
-				element = (isExsist)?(XmlElement)levelNode["x" + i]:(XmlElement)levelNode.AppendChild(playerDoc.CreateElement("x" + i));
+				element = (isExsist)?levelNode["x" + i]:(XmlElement)levelNode.AppendChild(playerDoc.CreateElement("x" + i));
 				for (int j = 0; j < Griddle.gate.girdSize[1]; j++)
 				{
 					element.SetAttribute("y" + j, Griddle.gate.paintedCells[i, j] + string.Empty);
@@ -42,7 +42,7 @@ public class ProfilerLevelProgress : ProfilerData
 		
 		for (int i = 0; i < GameplayController.Instance.RowsCount; i++)
 		{
-			element = (isExsist)?(XmlElement)levelNode["x" + i]:(XmlElement)levelNode.AppendChild(playerDoc.CreateElement("x" + i));
+			element = (isExsist)?levelNode["x" + i]:(XmlElement)levelNode.AppendChild(playerDoc.CreateElement("x" + i));
 			for (int j = 0; j < GameplayController.Instance.ColomnsCount; j++)
 			{
 				element.SetAttribute("y" + j, (int)GameplayController.Instance.Cells[i][j].CurrentType + string.Empty);
@@ -84,7 +84,7 @@ public class ProfilerLevelProgress : ProfilerData
 				{
 					for (int j = 0; j < Griddle.gate.girdSize[1]; j++)
 					{
-						Griddle.gate.paintedCells[i, j] = System.Convert.ToInt32(((XmlElement)currentNode["x" + i]).GetAttribute("y" + j));
+						Griddle.gate.paintedCells[i, j] = System.Convert.ToInt32(currentNode["x" + i].GetAttribute("y" + j));
 					}
 				}
 				return;
@@ -94,7 +94,7 @@ public class ProfilerLevelProgress : ProfilerData
 			
 			for (int i = 0; i < GameplayController.Instance.RowsCount; i++)
 			{
-				element = (XmlElement)currentNode["x" + i];
+				element = currentNode["x" + i];
 				for (int j = 0; j < GameplayController.Instance.ColomnsCount; j++)
 				{
 					GameplayController.Instance.Cells[i][j].Fill(System.Convert.ToInt32(element.GetAttribute("y" + j)), System.Convert.ToInt32(element.GetAttribute("b" + j)));
@@ -112,7 +112,7 @@ public class ProfilerLevelProgress : ProfilerData
 		XmlNode currentNode = ProfilerSystems.GetNodeOfSelectProfile();
 		bool isExsist = (currentNode.SelectSingleNode("LastScene") == null) ? false : true;
 		
-		XmlElement element = (isExsist)?(XmlElement)currentNode["LastScene"]:(XmlElement)currentNode.AppendChild(playerDoc.CreateElement("LastScene"));
+		XmlElement element = (isExsist)?currentNode["LastScene"]:(XmlElement)currentNode.AppendChild(playerDoc.CreateElement("LastScene"));
 		element.SetAttribute("type", type);
 		element.SetAttribute("pack", LVL.gate.PackSelect + string.Empty);
 		element.SetAttribute("level", LVL.gate.LevelSelect + string.Empty);
@@ -125,7 +125,7 @@ public class ProfilerLevelProgress : ProfilerData
 		if (currentNode.SelectSingleNode("LastScene") == null)
 			return 0;
 
-		XmlElement element = (XmlElement)currentNode["LastScene"];
+		XmlElement element = currentNode["LastScene"];
 		string type = element.GetAttribute("type");
 		LVL.gate.PackSelect = System.Convert.ToInt32(element.GetAttribute("pack"));
 		LVL.gate.LevelSelect = System.Convert.ToInt32(element.GetAttribute("level"));

@@ -24,7 +24,7 @@ public class ProfilerLoader : ProfilerData
 	//Shop
 	static void LoadShop(XmlNode player)
 	{
-		XmlElement _currentNode = (XmlElement)player[ProfilerConstants.shop_NodeName];
+		XmlElement _currentNode = player[ProfilerConstants.shop_NodeName];
 		LVL.gate.Money = System.Convert.ToInt32(Decrypter.Decrypt(_currentNode.GetAttribute(ProfilerConstants.shop_Money_AttributeName)));
 		LVL.gate.Lifes = System.Convert.ToInt32(Decrypter.Decrypt(_currentNode.GetAttribute(ProfilerConstants.shop_Lifes_AttributeName)));
 		LVL.gate.Mistakes = System.Convert.ToInt32(Decrypter.Decrypt(_currentNode.GetAttribute(ProfilerConstants.shop_Mistakes_AttributeName)));
@@ -38,7 +38,7 @@ public class ProfilerLoader : ProfilerData
 	//Settings
 	public static void LoadSettings(XmlNode player)
 	{
-		XmlElement _currentNode = (XmlElement)player[ProfilerConstants.settings_NodeName];
+		XmlElement _currentNode = player[ProfilerConstants.settings_NodeName];
 		Options.MusicVolume = System.Convert.ToSingle(_currentNode.GetAttribute(ProfilerConstants.settings_Sound_AttributeName));
 		Options.SoundVolume = System.Convert.ToSingle(_currentNode.GetAttribute(ProfilerConstants.settings_Music_AttributeName));
 		Options.FullScreen = System.Convert.ToBoolean(_currentNode.GetAttribute(ProfilerConstants.settings_Screen_AttributeName)) ;
@@ -52,7 +52,7 @@ public class ProfilerLoader : ProfilerData
 	//MiniGames
 	static void LoadMiniGame(XmlNode player)
 	{
-		XmlElement _currentNode = (XmlElement)player[ProfilerConstants.minigame_NodeName];
+		XmlElement _currentNode = player[ProfilerConstants.minigame_NodeName];
 		for (int i = 0; i < LVL.gate.MiniGame.Length; i++) 
 		{
 			LVL.gate.MiniGame[i] = System.Convert.ToBoolean(Decrypter.Decrypt(_currentNode.GetAttribute(ProfilerConstants.minigame_AttributeName + i)));
@@ -62,7 +62,7 @@ public class ProfilerLoader : ProfilerData
 	//Dialogues
 	static void LoadDialogues(XmlNode player)
 	{
-		XmlElement _currentNode = (XmlElement)player[ProfilerConstants.dialogues_NodeName];
+		XmlElement _currentNode = player[ProfilerConstants.dialogues_NodeName];
 		for (int i = 0; i < LVL.gate.Dialogues.Length; i++) 
 		{
 			LVL.gate.Dialogues[i] = System.Convert.ToBoolean(_currentNode.GetAttribute(ProfilerConstants.dialogues_AttributeName + i));
@@ -72,9 +72,9 @@ public class ProfilerLoader : ProfilerData
 	//Trophies
 	static void LoadTrophies(XmlNode player)
 	{
-		XmlElement amounts = (XmlElement)player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Count_NodeName];
-		XmlElement showed = (XmlElement)player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Showed_NodeName];
-        XmlElement usedHints = (XmlElement)player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Hints_NodeName];    
+		XmlElement amounts = player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Count_NodeName];
+		XmlElement showed = player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Showed_NodeName];
+        XmlElement usedHints = player[ProfilerConstants.trophies_NodeName][ProfilerConstants.trophies_Hints_NodeName];    
 
         for (int i = 0; i < TrophiesController.trophies.Length; i++) 
 		{
@@ -115,8 +115,7 @@ public class ProfilerLoader : ProfilerData
 	}
 	public static void LoadTutorial(XmlNode player)
 	{
-		XmlNode _allNode = player[ProfilerConstants.levels_NodeName];
-		XmlElement _currentNode = (XmlElement)_allNode;
+		XmlElement _currentNode = player[ProfilerConstants.levels_NodeName];
 		LVL.gate.tutorialDone = System.Convert.ToBoolean(_currentNode.GetAttribute(ProfilerConstants.levels_tutorialDone));
 	}
 }

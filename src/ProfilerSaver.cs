@@ -113,8 +113,7 @@ public class ProfilerSaver : ProfilerData
 	}
 	public static void SaveTutorial()
 	{
-		System.Xml.XmlNode lvlNode = ProfilerSystems.GetNodeOfSelectProfile()[ProfilerConstants.levels_NodeName];
-		System.Xml.XmlElement element = (System.Xml.XmlElement)lvlNode;
+		System.Xml.XmlElement element = ProfilerSystems.GetNodeOfSelectProfile()[ProfilerConstants.levels_NodeName];
 		element.SetAttribute(ProfilerConstants.levels_tutorialDone, LVL.gate.tutorialDone + string.Empty);
 	}
 }
