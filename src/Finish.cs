@@ -143,7 +143,7 @@ public class Finish : MonoBehaviour
         // Gameplay statistics
         int playTime = (int)(DateTime.Now - GameplayController.Instance.StartPlayTime).TotalSeconds;
 
-        int starsCount = 3;
+        int starsCount = LVL.StarsCount;
 
         // Set gameplay statistics at GUI
         HintsUseCountText.text = GameplayController.Instance.HintsUseCount.ToString();
@@ -184,7 +184,7 @@ public class Finish : MonoBehaviour
     public void Enable()
     {
         MainWindow.SetActive(true);
-        StartCoroutine(ShowStars(3));
+        StartCoroutine(ShowStars(LVL.StarsCount));
     }
 
     private IEnumerator ShowStars(int value)

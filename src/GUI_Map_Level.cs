@@ -7,7 +7,7 @@ public class GUI_Map_Level : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     public Image status;
     public Image prewiew;
     public Image lighter;
-    public Image[] StarSprite = new Image[3];
+    public Image[] StarSprite = new Image[LVL.StarsCount];
     public int Level;
     public GUI_MapData GMD;
 	public Animator van;

@@ -199,7 +199,7 @@ public class GriddleCellController : MonoBehaviour
         {
             cellIndex[y] = j;
 
-            if (Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].typeCell == 0)
+            if (Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].typeCell == Griddle.notPaint)
                 if (
                     ( !Griddle.gate.isTypeCross && !Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].MustPaint ) ||
                     ( Griddle.gate.isTypeCross && Griddle.gate.cellsScript[cellIndex[0], cellIndex[1]].MustPaint ) ||

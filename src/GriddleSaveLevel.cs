@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 
 public class GriddleSaveLevel : MonoBehaviour {
-    public Image[] StarSprite = new Image[3];
+    public Image[] StarSprite = new Image[LVL.StarsCount];
 
     public Sprite Star;
     public float StarTime;

@@ -436,7 +436,7 @@ public class GriddleValidationPC : IValidation
         for (int i = 0; i < blockNumber; i++)
         {
             returns[counter]++;
-            if (fGetPaint(i) != 0) counter++;
+            if (fGetPaint(i) != Griddle.notPaint) counter++;
         }
         foreach (int i in returns)
         {
@@ -451,7 +451,7 @@ public class GriddleValidationPC : IValidation
         for (int i = Griddle.gate.girdSize[gs] - 1; i >= blockNumber + Griddle.gate.nums[first][second][blockNumber]; i--)
         {
             returns[counter]++;
-            if (fGetPaint(i) != 0) counter++;
+            if (fGetPaint(i) != Griddle.notPaint) counter++;
         }
 
         foreach (int i in returns)

@@ -24,7 +24,7 @@ public class Griddle_SpecialMoney_Animation : MonoBehaviour {
         while (this.transform.localScale.x > 0F) {
             this.transform.localScale -= new Vector3(0.04F, 0.04F, 0.04F);
             p.startColor            -= new Color    (     0F,     0F,     0F, 0.08F);
-            yield return new WaitForSeconds(0.04F);
+            yield return new WaitForSeconds(Const.timeStep);
         }
         Destroy(this.gameObject);
     }

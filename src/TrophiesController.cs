@@ -75,11 +75,11 @@ public class TrophiesController
         {
             for (int j = 0; j < LVL.gate.LevelsInPack; j++)
             {
-                if (LVL.gate.LevelStars[i, j] == 3)
+                if (LVL.gate.LevelStars[i, j] == LVL.StarsCount)
                 {
-                    trophies[5].amount += 3;
-                    trophies[11].amount += 3;
-                    trophies[17].amount += 3;
+                    trophies[5].amount += LVL.StarsCount;
+                    trophies[11].amount += LVL.StarsCount;
+                    trophies[17].amount += LVL.StarsCount;
                 }
             }
         }
